@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Security;
+using Comparer;
 
 namespace ComparerCmd
 {
@@ -26,7 +27,7 @@ namespace ComparerCmd
 		{
 			// Strips the executable's name, keeping the trailing backslash, so the stylesheet,
 			// report and default settings file all live beside the executable.
-			myini = myini.Remove(myini.LastIndexOf("\\")+1);
+			myini = myini.Remove(myini.LastIndexOf(Path.DirectorySeparatorChar)+1);
 			mycss = myini + "output.css";
 			myhtml = myini + "output.html";
 			myini = myini + "comparer.ini";
@@ -398,7 +399,7 @@ namespace ComparerCmd
         {
             string everything = "";
             string source = Assembly.GetExecutingAssembly().Location;
-            source = source.Remove(source.LastIndexOf("\\") + 1);
+            source = source.Remove(source.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             source = source + extfile;
 
             if(File.Exists(source))

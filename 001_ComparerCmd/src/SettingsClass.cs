@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
+using Comparer;
 
 namespace ComparerCmd
 {
@@ -58,7 +59,7 @@ namespace ComparerCmd
                 if(work.Equals(""))
                 {
                     work = Assembly.GetExecutingAssembly().Location;
-                    work = work.Remove(work.LastIndexOf("\\")+1);
+                    work = work.Remove(work.LastIndexOf(Path.DirectorySeparatorChar)+1);
                     plugsdir = work + "plugins\\";
                 }
                 else
@@ -72,7 +73,7 @@ namespace ComparerCmd
             else
             {
                 string work = Assembly.GetExecutingAssembly().Location;
-                work = work.Remove(work.LastIndexOf("\\")+1);
+                work = work.Remove(work.LastIndexOf(Path.DirectorySeparatorChar)+1);
                 plugsdir = work + "plugins\\";
             }
         }
@@ -92,7 +93,7 @@ namespace ComparerCmd
                     string path2 = Assembly.GetExecutingAssembly().Location;
                     // The backslash is removed here, so "%APP_PATH%\\x.wdx" expands without
                     // doubling it.
-                    path2 = path2.Remove(path2.LastIndexOf("\\"));
+                    path2 = path2.Remove(path2.LastIndexOf(Path.DirectorySeparatorChar));
                     path = path.Replace("%APP_PATH%",path2);
                     string fields = inifile.GetString("Plugins","Fields" + i.ToString(),"*");
                     plugins.Add(new Plug(path,exts,fields));
@@ -123,7 +124,7 @@ namespace ComparerCmd
                             if(!path.Equals(""))
                             {
                                 string path2 = Assembly.GetExecutingAssembly().Location;
-                                path2 = path2.Remove(path2.LastIndexOf("\\"));
+                                path2 = path2.Remove(path2.LastIndexOf(Path.DirectorySeparatorChar));
                                 path = path.Replace("%APP_PATH%",path2);
                                 string fields = inifile.GetString("Plugins","Fields" + i.ToString(),"*");
                                 plugins.Add(new Plug(path,exts,fields));
@@ -141,8 +142,8 @@ namespace ComparerCmd
         public string ExePathToAppPath(string path)
         {
             string appdir = Assembly.GetExecutingAssembly().Location;
-            if(appdir.LastIndexOf("\\") >= 0)
-                appdir = appdir.Remove(appdir.LastIndexOf("\\"));
+            if(appdir.LastIndexOf(Path.DirectorySeparatorChar) >= 0)
+                appdir = appdir.Remove(appdir.LastIndexOf(Path.DirectorySeparatorChar));
             path = path.Replace(appdir,"%APP_PATH%");
             return path;
         }
@@ -150,8 +151,8 @@ namespace ComparerCmd
         public string AppPathToExe(string path)
         {
             string appdir = Assembly.GetExecutingAssembly().Location;
-            if(appdir.LastIndexOf("\\") >= 0)
-                appdir = appdir.Remove(appdir.LastIndexOf("\\"));
+            if(appdir.LastIndexOf(Path.DirectorySeparatorChar) >= 0)
+                appdir = appdir.Remove(appdir.LastIndexOf(Path.DirectorySeparatorChar));
             path = path.Replace("%APP_PATH%",appdir);
             return path;
         }

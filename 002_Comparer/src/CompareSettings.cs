@@ -116,7 +116,7 @@ namespace Comparer
                     string plspath = Application.ExecutablePath;
                     // Cuts the file name but keeps the trailing backslash, e.g. "C:\Tool\app.exe"
                     // becomes "C:\Tool\", so "plugins\" can be appended directly.
-                    plspath = plspath.Remove(plspath.LastIndexOf("\\") + 1);
+                    plspath = plspath.Remove(plspath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                     this.plugsdir = plspath + "plugins\\";
                 }
                 else
@@ -161,7 +161,7 @@ namespace Comparer
             {
                 // Чтение путей к плагинам
                 string spath = Application.ExecutablePath;
-                spath = spath.Remove(spath.LastIndexOf("\\") + 1);
+                spath = spath.Remove(spath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                 this.plugsdir = spath + "plugins\\";
 
                 this.remembersize = false;
@@ -606,7 +606,7 @@ namespace Comparer
             if (ininame.Equals("default"))
             {
                 string superpath = Application.ExecutablePath;
-                superpath = superpath.Substring(0, superpath.LastIndexOf('\\') + 1);
+                superpath = superpath.Substring(0, superpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                 superpath = superpath + "langs\\" + langfile;
                 LangEngine superEngine = new LangEngine();
                 superEngine.LoadLanguage(superpath);
@@ -682,11 +682,11 @@ namespace Comparer
         public string ExePathToAppPath(string path)
         {
             string spath = Application.ExecutablePath;
-            if (spath.LastIndexOf("\\") >= 0)
+            if (spath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) >= 0)
             {
                 // Strips the executable name with no trailing backslash, e.g. "C:\Tool\app.exe"
                 // gives "C:\Tool"; the replacement is case-sensitive.
-                spath = spath.Remove(spath.LastIndexOf("\\"));
+                spath = spath.Remove(spath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             }
             path = path.Replace(spath, "%APP_PATH%");
             return path;
@@ -696,9 +696,9 @@ namespace Comparer
         public string AppPathToExe(string path)
         {
             string spath = Application.ExecutablePath;
-            if (spath.LastIndexOf("\\") >= 0)
+            if (spath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) >= 0)
             {
-                spath = spath.Remove(spath.LastIndexOf("\\"));
+                spath = spath.Remove(spath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             }
             path = path.Replace("%APP_PATH%", spath);
             return path;

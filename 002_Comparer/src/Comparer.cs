@@ -62,6 +62,33 @@ namespace Comparer
         } 
     }
 
+    /// <summary>
+    /// A content plugin entry, the same shape as WLXPlug plus the chosen fields.
+    /// </summary>
+    public class Plug
+    {
+        public string _path;
+        public string _name;
+        public string _exts;
+        public string _fields;
+
+        public Plug(string path, string exts, string fields)
+        {
+            this._path = path;
+            this._name = path.Remove(0, path.Remove(path.LastIndexOf("\\") + 1).Length); // get name;
+            this._exts = exts;
+            this._fields = fields;
+        }
+        public override string ToString()
+        {
+            return _name;
+        }
+        public void ValName() // recalculating name
+        {
+            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf("\\") + 1).Length);
+        }
+    }
+
     public class PlugField
     {
         public string _name = "";

@@ -43,7 +43,7 @@ namespace Comparer
             this._setc = setc;
             // get css file name.
             _localcss = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            _localcss = _localcss.Remove(_localcss.LastIndexOf("\\") + 1);
+            _localcss = _localcss.Remove(_localcss.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             _localcss += "output.css";
         }
         #endregion
@@ -312,7 +312,7 @@ namespace Comparer
         {
             string rtvl = "";
             string localfileext = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            localfileext = localfileext.Remove(localfileext.LastIndexOf("\\") + 1);
+            localfileext = localfileext.Remove(localfileext.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             localfileext += extfile;
             if(File.Exists(localfileext))
             {

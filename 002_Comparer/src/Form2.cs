@@ -123,7 +123,7 @@ namespace Comparer
             // "C:\Tools\comparer.exe" becomes "C:\Tools\comparer.ini". A "-C" argument below
             // replaces it.
             inifile = Application.ExecutablePath;
-            inifile = inifile.Remove(inifile.LastIndexOf("\\") + 1);
+            inifile = inifile.Remove(inifile.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             inifile += "comparer.ini";
 
             // Element 0 is the executable itself, so the switch counts it: a length of 2 means one
@@ -2175,7 +2175,7 @@ namespace Comparer
                 newname = newname.Replace("=", "");
 
                 String tmppath = Application.ExecutablePath;
-                tmppath = tmppath.Remove(tmppath.LastIndexOf("\\") + 1);
+                tmppath = tmppath.Remove(tmppath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 tmppath += "configs";
                 IniFile inf;
 

@@ -3913,7 +3913,7 @@ namespace Comparer
             string strpath = Application.ExecutablePath;
             // Cut the path after the last backslash to get the folder of the executable, then
             // append the help file name.
-            strpath = strpath.Substring( 0, strpath.LastIndexOf( "\\" ) + 1 );
+            strpath = strpath.Substring( 0, strpath.LastIndexOf( Path.DirectorySeparatorChar ) + 1 );
             strpath += "datafrmt.rtf";
 
             if ( File.Exists( strpath ) )

@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Comparer.Tests
+{
+    /// <summary>
+    /// A fresh copy of the built program folder (bin/ at the repository root), so that each test
+    /// has its own comparer.ini and output files beside the executables.
+    /// </summary>
+    public class ProgramFolder : IDisposable
+    {
+        public readonly string Dir;
+
+        public ProgramFolder()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(bin, "Comparer.slnx")))
+                bin = Path.GetDirectoryName(bin);
+            bin = Path.Combine(bin, "bin");
+            Dir = Path.Combine(Path.GetTempPath(), "comparer-test-" + Guid.NewGuid().ToString("N"));
+            Copy(bin, Dir);
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from))
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        public string PathOf(string name)
+        {
+            return Path.Combine(Dir, name);
+        }
+
+        public string Write(string name, string text)
+        {
+            File.WriteAllText(PathOf(name), text);
+            return PathOf(name);
+        }
+
+        /// <summary>
+        /// Runs ComparerCmd.exe from this folder with mono and gives what it printed.
+        /// </summary>
+        public string RunCmd(params string[] args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + PathOf("ComparerCmd.exe") + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.WorkingDirectory = Dir;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+}
