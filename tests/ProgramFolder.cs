@@ -12,6 +12,9 @@ namespace Comparer.Tests
     {
         public readonly string Dir;
 
+        // What a user's runs leave beside the programs; each test starts without them.
+        private static readonly string[] UserFiles = { "comparer.ini", "output.html", "output.css", "header.html", "footer.html" };
+
         public ProgramFolder()
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
@@ -26,7 +29,8 @@ namespace Comparer.Tests
         {
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+                if (Array.IndexOf(UserFiles, Path.GetFileName(file)) < 0)
+                    File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             foreach (string dir in Directory.GetDirectories(from))
                 Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
         }

@@ -9,7 +9,6 @@ using System.Threading;
 
 namespace Comparer
 {
-    delegate void MyUpdaterEventHandler(object sender, int controlId, System.Drawing.Bitmap obrazek, bool ikona);
 
     class ThumbGenerator
     {

@@ -1,0 +1,77 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Comparer.Tests
+{
+    public class WindowTests
+    {
+        /// <summary>
+        /// Shows the window as the program does after reading its arguments, and gives its grid.
+        /// </summary>
+        internal static Form2 Show(Form2.StartMode mode, string ini, string first, string second = "")
+        {
+            Form2 form = new Form2();
+            form.mode = mode;
+            form.firstFile = first;
+            form.secondFile = second;
+            form.inifile = ini;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        internal static SourceGrid.Grid GridOf(Form form)
+        {
+            return (SourceGrid.Grid)form.Controls.Find("detailsGrid", true)[0];
+        }
+
+        [Fact]
+        public void OneFileShowsGeneralRowsWithItsValues()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string file = bin.Write("notes.txt", "hello");
+                using (Form2 form = Show(Form2.StartMode.SINGLE, bin.PathOf("comparer.ini"), file))
+                {
+                    SourceGrid.Grid grid = GridOf(form);
+                    Assert.Equal(2, grid.ColumnsCount);
+                    Assert.Equal("General", grid[1, 0].Value);
+                    Assert.Equal(2, grid[1, 0].ColumnSpan);
+                    Assert.Equal("notes.txt", grid[2, 1].Value);
+                    Assert.Equal(bin.Dir, grid[3, 1].Value);
+                    Assert.StartsWith("5 ", (string)grid[4, 1].Value);
+                    Assert.Equal(new FileInfo(file).LastWriteTime.ToString(), grid[8, 1].Value);
+                    Assert.Equal("<NO PLUGINS>", grid[9, 0].Value);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void TwoFilesShowDifferingValuesInRed()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string first = bin.Write("a.txt", "one");
+                string second = bin.Write("b.txt", "three");
+                using (Form2 form = Show(Form2.StartMode.DOUBLE, bin.PathOf("comparer.ini"), first, second))
+                {
+                    SourceGrid.Grid grid = GridOf(form);
+                    Assert.Equal(3, grid.ColumnsCount);
+                    Assert.Equal("a.txt", grid[2, 1].Value);
+                    Assert.Equal("b.txt", grid[2, 2].Value);
+                    Assert.Equal(Color.Red, grid[2, 1].View.ForeColor);
+                    Assert.Equal(Color.Red, grid[4, 2].View.ForeColor);
+                    // The folder is the same for both files.
+                    Assert.NotEqual(Color.Red, grid[3, 1].View.ForeColor);
+                    form.Close();
+                }
+            }
+        }
+    }
+}
