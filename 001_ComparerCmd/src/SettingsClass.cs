@@ -94,6 +94,7 @@ namespace ComparerCmd
                     // The backslash is removed here, so "%APP_PATH%\\x.wdx" expands without
                     // doubling it.
                     path2 = path2.Remove(path2.LastIndexOf(Path.DirectorySeparatorChar));
+                    path = PlugPathToPlugins(path);
                     path = path.Replace("%APP_PATH%",path2);
                     string fields = inifile.GetString("Plugins","Fields" + i.ToString(),"*");
                     plugins.Add(new Plug(path,exts,fields));
@@ -125,6 +126,7 @@ namespace ComparerCmd
                             {
                                 string path2 = Assembly.GetExecutingAssembly().Location;
                                 path2 = path2.Remove(path2.LastIndexOf(Path.DirectorySeparatorChar));
+                                path = PlugPathToPlugins(path);
                                 path = path.Replace("%APP_PATH%",path2);
                                 string fields = inifile.GetString("Plugins","Fields" + i.ToString(),"*");
                                 plugins.Add(new Plug(path,exts,fields));
