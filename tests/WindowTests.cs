@@ -15,6 +15,9 @@ namespace Comparer.Tests
         /// </summary>
         internal static Form2 Show(Form2.StartMode mode, string ini, string first, string second = "")
         {
+            // The window's background work reports back through the message loop, as under
+            // Application.Run.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form2 form = new Form2();
             form.mode = mode;
             form.firstFile = first;
