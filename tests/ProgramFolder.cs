@@ -64,6 +64,28 @@ namespace Comparer.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the test method type.method in a process started from this folder (Inside).
+        /// </summary>
+        public void RunInside(Type type, string method)
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+                if (!File.Exists(PathOf(Path.GetFileName(file))))
+                    File.Copy(file, PathOf(Path.GetFileName(file)));
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + PathOf("Comparer.Tests.exe") + "\" " + type.FullName + " " + method);
+            info.UseShellExecute = false;
+            info.RedirectStandardError = true;
+            info.WorkingDirectory = Dir;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(info))
+            {
+                string errors = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                    throw new Exception(type.Name + "." + method + " failed inside its program folder:\n" + errors);
+            }
+        }
+
         public void Dispose()
         {
             try { Directory.Delete(Dir, true); } catch (IOException) { }

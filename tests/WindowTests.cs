@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -31,6 +34,68 @@ namespace Comparer.Tests
         internal static SourceGrid.Grid GridOf(Form form)
         {
             return (SourceGrid.Grid)form.Controls.Find("detailsGrid", true)[0];
+        }
+
+        internal static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        internal static ToolStripItem Item(Form form, string name)
+        {
+            return Find<ToolStrip>(form, "toolStrip1").Items[name];
+        }
+
+        /// <summary>
+        /// Calls the form's own handler, as the control it is wired to does.
+        /// </summary>
+        internal static void Handle(object form, string handler, object sender, EventArgs e)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { sender, e });
+        }
+
+        internal static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs open, which shows a modal dialog (a message box, the options), and hands that
+        /// dialog to answer, which is to close it. Gives the titles of the dialogs answered.
+        /// </summary>
+        internal static List<string> WithDialog(Action open, Action<Form> answer)
+        {
+            List<string> titles = new List<string>();
+            List<Form> answered = new List<Form>();
+            Exception failure = null;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (dialog.Modal && dialog.Visible && !answered.Contains(dialog))
+                    {
+                        answered.Add(dialog);
+                        titles.Add(dialog.Text);
+                        try { answer(dialog); }
+                        catch (Exception e) { failure = e; dialog.Close(); }
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            if (failure != null)
+                throw new Exception("Answering the dialog failed", failure);
+            return titles;
         }
 
         [Fact]

@@ -1483,6 +1483,9 @@ namespace Comparer
             System.Diagnostics.Debug.WriteLine("Start - RefreshForm");
             setc = new SettingsClass(inifile);
             setc.ReadGeneral();
+            // "Reset to default" in the options applies to the sizes saved when this window closes.
+            if (sender is SettingsForm)
+                setc.resetsize = ((SettingsForm)sender).sc.resetsize;
             SetFormLang();
 
             this.TopMost = setc.alwaystop;
@@ -2071,7 +2074,7 @@ namespace Comparer
                 {
                     for (int i = 0; i < inis.Length; i++)
                     {
-                        _custominis.Add(new SettElem(inisfold + inis[i].ToString()));
+                        _custominis.Add(new SettElem(inisfold + inis[i].Name));
                     }
 
                     return true;

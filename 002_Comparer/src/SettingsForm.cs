@@ -137,7 +137,7 @@ namespace Comparer
 
         #endregion
 
-        private SettingsClass sc;
+        internal SettingsClass sc;
         private string _inifile;
 
         /// <summary>
@@ -1864,7 +1864,8 @@ namespace Comparer
         /// </summary>
         private void defaultBtn_Click(object sender, EventArgs e)
         {
-            // This only raises a flag. It takes effect when OK saves the general settings.
+            // This only raises a flag. After OK the main window takes it over, and it takes effect
+            // when the window saves its size on closing.
             sc.resetsize = true;
         }
 
@@ -3957,7 +3958,7 @@ namespace Comparer
                 {
                     // Each .ini file in the langs folder is one language. The full path is built
                     // from the folder and the file name.
-                    _langs.Add( new LangElem( path + file ) );
+                    _langs.Add( new LangElem( path + file.Name ) );
                 }
             }
         }

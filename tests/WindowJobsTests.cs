@@ -1,0 +1,197 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using static Comparer.Tests.WindowTests;
+
+namespace Comparer.Tests
+{
+    /// <summary>
+    /// The window's jobs, each through Form2 and the handlers its designer code wires.
+    /// </summary>
+    public class WindowJobsTests
+    {
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        private static void Drop(Form2 form, int x, params string[] files)
+        {
+            Handle(form, "grid1_DragDrop", GridOf(form), new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, x, 0, DragDropEffects.All, DragDropEffects.All));
+        }
+
+        [Fact]
+        public void DroppedFilesAreShownOrCompared()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string a = bin.Write("a.txt", "a"), b = bin.Write("b.txt", "bb"), c = bin.Write("c.txt", "ccc");
+                using (Form2 form = Show(Form2.StartMode.SINGLE, bin.PathOf("comparer.ini"), a))
+                {
+                    SourceGrid.Grid grid = GridOf(form);
+                    Drop(form, 0, b);
+                    Assert.Equal("b.txt", grid[2, 1].Value);
+                    Drop(form, 0, a, b, c);
+                    Assert.Equal(Form2.StartMode.DOUBLE, form.mode);
+                    Assert.Equal("b.txt", grid[2, 2].Value);
+
+                    ToolStripButton stick = (ToolStripButton)Item(form, "stickmodeTSB");
+                    stick.PerformClick();
+                    Assert.True(stick.Checked);
+                    // Stick mode: a file dropped past the columns of the double view shows alone,
+                    // on the label column of a single view it moves the shown file to the second
+                    // side, and on a file's column it replaces that side.
+                    int left = form.Left + grid.Left;
+                    Drop(form, left + 2000, c);
+                    Assert.Equal(Form2.StartMode.SINGLE, form.mode);
+                    Drop(form, left + 5, a);
+                    Assert.Equal(new[] { a, c }, new[] { form.firstFile, form.secondFile });
+                    Drop(form, left + grid.Columns[0].Width + grid.Columns[1].Width + 5, b);
+                    Assert.Equal(new[] { a, b }, new[] { form.firstFile, form.secondFile });
+                    Assert.Equal("b.txt", grid[2, 2].Value);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void CompareToolStartsWithBothFilesAndClosesWindow()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string a = bin.Write("a.txt", "a"), b = bin.Write("b.txt", "b");
+                string tool = bin.Write("tool.sh", "#!/bin/sh\necho \"$@\" > \"" + bin.PathOf("args.out") + "\"\n");
+                Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
+                string ini = bin.Write("tools.ini", "[General]\nComparerClose=1\n[Comparers]\nCompCount=2\nPath0=" + tool
+                    + "\nExtensions0=*.txt\nParams0=%f1 %f2\nPath1=/bin/true\nExtensions1=*.doc\nParams1=\n");
+                using (Form2 form = Show(Form2.StartMode.DOUBLE, ini, a, b))
+                {
+                    ToolStripDropDownButton compare = (ToolStripDropDownButton)Item(form, "compareTSDB");
+                    Assert.True(compare.Enabled);
+                    Assert.Equal(1, compare.DropDownItems.Count);
+                    compare.DropDownItems[0].PerformClick();
+                    for (int i = 0; i < 50 && !File.Exists(bin.PathOf("args.out")); i++)
+                        Thread.Sleep(100);
+                    Thread.Sleep(100);
+                    Assert.Equal(a + " " + b, File.ReadAllText(bin.PathOf("args.out")).Trim());
+                    Assert.True(form.IsDisposed);
+                }
+            }
+        }
+
+        [Fact]
+        public void KeysCopyTheSelectedRowAndEscCloses()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string a = bin.Write("a.txt", "a"), b = bin.Write("b.txt", "b");
+                using (Form2 form = Show(Form2.StartMode.DOUBLE, bin.PathOf("comparer.ini"), a, b))
+                {
+                    SourceGrid.Grid grid = GridOf(form);
+                    // A click on the Name row selects it.
+                    Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, grid.Rows[0].Height + grid.Rows[1].Height + 3, 0));
+                    Assert.Equal(2, grid.Selection.ActivePosition.Row);
+                    Raise(grid, "OnKeyPress", new KeyPressEventArgs((char)3));
+                    Assert.Equal("Name\ta.txt\tb.txt", Clipboard.GetText());
+                    Raise(grid, "OnKeyPress", new KeyPressEventArgs('C'));
+                    string rtf = Clipboard.GetText(TextDataFormat.Rtf);
+                    Assert.StartsWith("{\\rtf", rtf);
+                    Assert.Contains("b.txt", rtf);
+                    Raise(grid, "OnKeyPress", new KeyPressEventArgs((char)27));
+                    Assert.True(form.IsDisposed);
+                }
+            }
+        }
+
+        [Fact]
+        public void WordWrapAndRememberedSizes()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string file = bin.Write("a_file_name_long_enough_to_need_more_than_one_line_here.txt", "a");
+                string ini = bin.Write("size.ini", "[General]\nWordWrap=1\nRememberSize=1\nSizeX=640\nSizeY=420\nSizeLabel=100\nSizeSingleColumn=150\n");
+                using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+                {
+                    SourceGrid.Grid grid = GridOf(form);
+                    Assert.Equal(640, form.Width);
+                    Assert.Equal(150, grid.Columns[1].Width);
+                    Assert.True(grid.Rows[2].Height > grid.Rows[5].Height);
+                    // The user drags the border of the file column in the header row.
+                    Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 250, 5, 0));
+                    Raise(grid, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 300, 5, 0));
+                    Raise(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 300, 5, 0));
+                    Assert.Equal(200, grid.Columns[1].Width);
+                    form.Width = 700;
+                    form.Close();
+                }
+                IniFile saved = new IniFile(ini);
+                Assert.Equal(700, saved.GetInt32("General", "SizeX", 0));
+                Assert.Equal(200, saved.GetInt32("General", "SizeSingleColumn", 0));
+                using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+                {
+                    Assert.Equal(700, form.Width);
+                    Assert.Equal(200, GridOf(form).Columns[1].Width);
+                    form.Close();
+                }
+            }
+        }
+
+        private static void Options(Form2 form, Action<Form> answer)
+        {
+            WithDialog(() => Item(form, "optionsTSB").PerformClick(), answer);
+        }
+
+        [Fact]
+        public void GeneralOptionsAreSavedOnOkAndRestoredOnCancel()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string ini = bin.Write("general.ini", "[General]\nIniName=Mine\nRememberSize=1\nSizeX=700\nSizeY=500\n");
+                string before = File.ReadAllText(ini);
+                using (Form2 form = Show(Form2.StartMode.SINGLE, ini, bin.Write("a.txt", "a")))
+                {
+                    Options(form, dialog =>
+                    {
+                        Find<CheckBox>(dialog, "showthumbsCB").Checked = true;
+                        Find<Button>(dialog, "cancelBtn").PerformClick();
+                    });
+                    Assert.Equal(before, File.ReadAllText(ini));
+                    Assert.False(File.Exists(ini + ".bak"));
+
+                    Options(form, dialog =>
+                    {
+                        Find<CheckBox>(dialog, "ontopCB").CheckState = CheckState.Unchecked;
+                        Find<CheckBox>(dialog, "closecmpCB").CheckState = CheckState.Unchecked;
+                        Find<CheckBox>(dialog, "stickmodeCB").Checked = true;
+                        Find<CheckBox>(dialog, "showdifferentCB").Checked = true;
+                        Find<CheckBox>(dialog, "showemptyCB").Checked = true;
+                        Find<CheckBox>(dialog, "wordwrapCB").Checked = true;
+                        Find<CheckBox>(dialog, "showthumbsCB").Checked = true;
+                        Find<TextBox>(dialog, "defplugpathTB").Text = "%APP_PATH%/mine";
+                        Find<Button>(dialog, "defaultBtn").PerformClick();
+                        Find<Button>(dialog, "okBtn").PerformClick();
+                    });
+                    IniFile saved = new IniFile(ini);
+                    Assert.Equal(0, saved.GetInt32("General", "AlwaysOnTop", -1));
+                    Assert.Equal(0, saved.GetInt32("General", "ComparerClose", -1));
+                    Assert.Equal(1, saved.GetInt32("General", "StickMode", -1));
+                    Assert.Equal(1, saved.GetInt32("General", "ShowDifferent", -1));
+                    Assert.Equal(1, saved.GetInt32("General", "ShowEmpty", -1));
+                    Assert.Equal(1, saved.GetInt32("General", "WordWrap", -1));
+                    Assert.Equal("%APP_PATH%/mine", saved.GetString("General", "PlugsDir", ""));
+                    // The grid is refreshed with the thumbnail row.
+                    Assert.Equal("Thumbnail", GridOf(form)[1, 0].Value);
+                    Assert.False(form.TopMost);
+                    // "Reset to default": the window saves the default size when it closes.
+                    form.Close();
+                    Assert.Equal(600, saved.GetInt32("General", "SizeX", 0));
+                    Assert.Equal(400, saved.GetInt32("General", "SizeY", 0));
+                }
+            }
+        }
+    }
+}
