@@ -79,10 +79,14 @@ namespace Comparer.Tests
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(info))
             {
-                string errors = process.StandardError.ReadToEnd();
-                process.WaitForExit();
+                System.Threading.Tasks.Task<string> errors = process.StandardError.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill();
+                    throw new Exception(type.Name + "." + method + " did not finish inside its program folder");
+                }
                 if (process.ExitCode != 0)
-                    throw new Exception(type.Name + "." + method + " failed inside its program folder:\n" + errors);
+                    throw new Exception(type.Name + "." + method + " failed inside its program folder:\n" + errors.Result);
             }
         }
 

@@ -157,7 +157,7 @@ namespace Comparer.Tests
                     Options(form, dialog =>
                     {
                         Find<CheckBox>(dialog, "showthumbsCB").Checked = true;
-                        Find<Button>(dialog, "cancelBtn").PerformClick();
+                        Click(dialog, "cancelBtn");
                     });
                     Assert.Equal(before, File.ReadAllText(ini));
                     Assert.False(File.Exists(ini + ".bak"));
@@ -172,8 +172,8 @@ namespace Comparer.Tests
                         Find<CheckBox>(dialog, "wordwrapCB").Checked = true;
                         Find<CheckBox>(dialog, "showthumbsCB").Checked = true;
                         Find<TextBox>(dialog, "defplugpathTB").Text = "%APP_PATH%/mine";
-                        Find<Button>(dialog, "defaultBtn").PerformClick();
-                        Find<Button>(dialog, "okBtn").PerformClick();
+                        Click(dialog, "defaultBtn");
+                        Click(dialog, "okBtn");
                     });
                     IniFile saved = new IniFile(ini);
                     Assert.Equal(0, saved.GetInt32("General", "AlwaysOnTop", -1));
@@ -191,6 +191,162 @@ namespace Comparer.Tests
                     Assert.Equal(600, saved.GetInt32("General", "SizeX", 0));
                     Assert.Equal(400, saved.GetInt32("General", "SizeY", 0));
                 }
+            }
+        }
+
+        /// <summary>
+        /// Clicks a dialog's button as the user does, on its tab.
+        /// </summary>
+        private static void Click(Form dialog, string button)
+        {
+            Button control = Find<Button>(dialog, button);
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+                if (parent is TabPage)
+                    ((TabControl)parent.Parent).SelectedTab = (TabPage)parent;
+            control.PerformClick();
+        }
+
+        private static void DropOn(Form dialog, string list, string handler, string file)
+        {
+            Handle(dialog, handler, Find<ListBox>(dialog, list), new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+        }
+
+        [Fact]
+        public void PluginAndComparerListsAreEditedAndSavedInOrder()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                string textinfo = bin.PathOf("plugins/textinfo.wdx");
+                File.Copy(textinfo, bin.PathOf("copy.wdx"));
+                File.Copy(bin.PathOf("plugins/preview.wlx"), bin.PathOf("copy.wlx"));
+                string ini = bin.Write("lists.ini", "[General]\nPlugsDir=" + bin.PathOf("plugins") + "/\n"
+                    + "[Plugins]\nPluginsCount=2\nPath0=" + textinfo + "\nExtensions0=*.TXT\nFields0=*\nPath1=/x/other.wdx\nExtensions1=*.DOC\nFields1=*\n"
+                    + "[WLXPlugins]\nPluginsCount=1\nPath0=" + bin.PathOf("plugins/preview.wlx") + "\nExtensions0=*.TXT\n"
+                    + "[Comparers]\nCompCount=2\nPath0=/bin/true\nExtensions0=*.txt\nParams0=%f1\nPath1=/bin/false\nExtensions1=*.doc\nParams1=%f2\n");
+                using (Form2 form = Show(Form2.StartMode.SINGLE, ini, bin.Write("a.txt", "a")))
+                {
+                    Options(form, dialog =>
+                    {
+                        ListBox plugins = Find<ListBox>(dialog, "pluginsLB");
+                        plugins.SelectedIndex = 1;
+                        Click(dialog, "upBtn");
+                        Find<TextBox>(dialog, "extensionsTB").Text = "*.LOG";
+                        DropOn(dialog, "pluginsLB", "pluginsLB_DragDrop", bin.PathOf("copy.wdx"));
+                        Assert.Equal(3, plugins.Items.Count);
+                        Click(dialog, "removeBtn");
+
+                        DropOn(dialog, "wlxpluginsLB", "wlxpluginsLB_DragDrop", bin.PathOf("copy.wlx"));
+                        Find<ListBox>(dialog, "wlxpluginsLB").SelectedIndex = 0;
+                        Click(dialog, "downwlxBtn");
+
+                        Find<ListBox>(dialog, "comparersLB").SelectedIndex = 1;
+                        Click(dialog, "upcmpBtn");
+                        Find<TextBox>(dialog, "paramTB").Text = "%f2 %f1";
+                        Click(dialog, "okBtn");
+                    });
+                }
+                IniFile saved = new IniFile(ini);
+                Assert.Equal(2, saved.GetInt32("Plugins", "PluginsCount", 0));
+                Assert.Equal("/x/other.wdx", saved.GetString("Plugins", "Path0", ""));
+                Assert.Equal("*.LOG", saved.GetString("Plugins", "Extensions0", ""));
+                Assert.Equal("%PLUG_PATH%textinfo.wdx", saved.GetString("Plugins", "Path1", ""));
+                Assert.Equal(2, saved.GetInt32("WLXPlugins", "PluginsCount", 0));
+                Assert.Equal(bin.PathOf("copy.wlx"), saved.GetString("WLXPlugins", "Path0", ""));
+                Assert.Equal("*.TXT", saved.GetString("WLXPlugins", "Extensions0", ""));
+                Assert.Equal("/bin/false", saved.GetString("Comparers", "Path0", ""));
+                Assert.Equal("%f2 %f1", saved.GetString("Comparers", "Params0", ""));
+                Assert.Equal("%f1", saved.GetString("Comparers", "Params1", ""));
+            }
+        }
+
+        [Fact]
+        public void ExportTabMenusPreviewsAndChoices()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+                bin.RunInside(typeof(WindowJobsTests), nameof(ExportTabInside));
+        }
+
+        internal static void ExportTabInside()
+        {
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            string ini = Path.Combine(dir, "comparer.ini");
+            File.WriteAllText(ini, "[General]\nIniName=x\n");
+            string file = Path.Combine(dir, "a.txt");
+            File.WriteAllText(file, "a");
+            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+            {
+                Options(form, dialog =>
+                {
+                    // The % buttons' menus add their tokens.
+                    ChooseFromMenu(dialog, "singlenameBtn", 0);
+                    Assert.Equal("output%fs", Find<TextBox>(dialog, "singlenameTB").Text);
+                    ChooseFromMenu(dialog, "doublenameBtn", 3);
+                    Assert.Equal("output%f2s", Find<TextBox>(dialog, "doublenameTB").Text);
+
+                    string shown = null;
+                    WithDialog(() => Click(dialog, "shownameBtn"), names => { shown = Find<Label>(names, "singleOutValue").Text; names.Close(); });
+                    Assert.Equal("outputpicture", shown);
+
+                    CheckBox header = Find<CheckBox>(dialog, "showimgheadCB");
+                    header.Checked = true;
+                    Handle(dialog, "showimgheadCB_Click", header, EventArgs.Empty);
+                    Assert.Equal(new[] { "Image header preview" }, WithDialog(() => Click(dialog, "showimageBtn"), preview => preview.Close()));
+
+                    // The user's choices in the font and colour dialogs.
+                    ((FontDialog)Field(dialog, "imagefontFontD")).Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSerif, 12, System.Drawing.FontStyle.Bold);
+                    WithDialog(() => Click(dialog, "imagefontBtn"), font => font.DialogResult = DialogResult.OK);
+                    Assert.EndsWith("Bold, 12", Find<Label>(dialog, "imagefontLabel").Text);
+                    ((ColorDialog)Field(dialog, "imgcolourCD")).Color = System.Drawing.Color.Red;
+                    WithDialog(() => Click(dialog, "imagecolourBtn"), colour => colour.DialogResult = DialogResult.OK);
+                    Assert.Equal("RGB ( 255, 0, 0 )", Find<Label>(dialog, "imagecolourLabel").Text);
+
+                    // "Date formatting info" opens datafrmt.rtf from the program folder; without it
+                    // the user is told.
+                    LinkLabel link = Find<LinkLabel>(dialog, "datefrmtLLabel");
+                    Assert.Empty(WithDialog(() => OpenLink(dialog, link), message => message.Close()));
+                    File.Delete(Path.Combine(dir, "datafrmt.rtf"));
+                    Assert.Equal(new[] { "Help file error" }, WithDialog(() => OpenLink(dialog, link), message => message.Close()));
+                    Click(dialog, "okBtn");
+                });
+            }
+            IniFile saved = new IniFile(ini);
+            Assert.Equal("output%fs", saved.GetString("Export", "SingleOutName", ""));
+            Assert.Equal("255,0,0", saved.GetString("Export", "ImgHeadColour", ""));
+            Assert.Equal(12, saved.GetInt32("Export", "ImgHeadFontSize", 0));
+        }
+
+        /// <summary>
+        /// Clicks the button, then the item of the menu it shows.
+        /// </summary>
+        private static void ChooseFromMenu(Form dialog, string button, int item)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                // As the menu does when the user picks an item: it closes (mono's Hide), then the
+                // item runs.
+                ContextMenu menu = Find<Button>(dialog, button).ContextMenu;
+                menu.GetType().GetMethod("Hide", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, null);
+                menu.MenuItems[item].PerformClick();
+            };
+            timer.Start();
+            Click(dialog, button);
+        }
+
+        /// <summary>
+        /// Opening a document needs the desktop's opener, which mono does not find here: starting it
+        /// and failing there is all that is asked of the link.
+        /// </summary>
+        private static void OpenLink(Form dialog, LinkLabel link)
+        {
+            try
+            {
+                Handle(dialog, "datefrmtLLabel_LinkClicked", link, new LinkLabelLinkClickedEventArgs(null));
+            }
+            catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
+            {
             }
         }
     }

@@ -60,13 +60,13 @@ namespace Comparer.Tests
         }
 
         /// <summary>
-        /// Runs open, which shows a modal dialog (a message box, the options), and hands that
-        /// dialog to answer, which is to close it. Gives the titles of the dialogs answered.
+        /// Runs open, which shows a modal dialog (a message box, the options), and hands each
+        /// dialog it opens to answer, which is to close it. Gives the titles of those dialogs.
         /// </summary>
         internal static List<string> WithDialog(Action open, Action<Form> answer)
         {
             List<string> titles = new List<string>();
-            List<Form> answered = new List<Form>();
+            List<Form> answered = Application.OpenForms.Cast<Form>().ToList();
             Exception failure = null;
             Timer timer = new Timer();
             timer.Interval = 100;
