@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -347,6 +348,171 @@ namespace Comparer.Tests
             }
             catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
             {
+            }
+        }
+
+        [Fact]
+        public void LanguageFileIsListedAndUsed()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+                bin.RunInside(typeof(WindowJobsTests), nameof(LanguageInside));
+        }
+
+        internal static void LanguageInside()
+        {
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            Directory.CreateDirectory(Path.Combine(dir, "langs"));
+            File.WriteAllText(Path.Combine(dir, "langs", "testish.ini"), "[Language]\nLanguageName=Testish\nAuthor=Tester\nVersion=2.0\n"
+                + "[MainForm]\nTBExport=Eksport\n[Table]\nHeadProperty=Cecha\n[OptionsForm]\nOKBtn=Dobrze\n");
+            string ini = Path.Combine(dir, "comparer.ini");
+            File.WriteAllText(ini, "[General]\nIniName=x\n");
+            string file = Path.Combine(dir, "a.txt");
+            File.WriteAllText(file, "a");
+            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+            {
+                Options(form, dialog =>
+                {
+                    ComboBox languages = Find<ComboBox>(dialog, "langCB");
+                    Assert.Equal(new[] { "english (built-in)", "Testish" }, languages.Items.Cast<object>().Select(l => l.ToString()));
+                    languages.SelectedIndex = 1;
+                    Assert.Equal("Tester", Find<Label>(dialog, "authorLabel").Text);
+                    Assert.Equal("2.0", Find<Label>(dialog, "versionLabel").Text);
+                    Assert.Equal("testish.ini", Find<Label>(dialog, "fileLabel").Text);
+                    Click(dialog, "okBtn");
+                });
+                Assert.Equal("Cecha", GridOf(form)[0, 0].Value);
+                Assert.Equal("Eksport", Item(form, "exportTSDB").Text);
+                Options(form, dialog =>
+                {
+                    Assert.Equal("Dobrze", Find<Button>(dialog, "okBtn").Text);
+                    Click(dialog, "cancelBtn");
+                });
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SettingsProfilesAreCreatedChosenAndDeleted()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+                bin.RunInside(typeof(WindowJobsTests), nameof(ProfilesInside));
+        }
+
+        internal static void ProfilesInside()
+        {
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            string start = Path.Combine(dir, "comparer.ini");
+            File.WriteAllText(start, "[General]\nIniName=Start\nRememberLastIni=1\n");
+            string file = Path.Combine(dir, "a.txt");
+            File.WriteAllText(file, "a");
+            string work = Path.Combine(dir, "configs", "Work.ini");
+            using (Form2 form = Show(Form2.StartMode.SINGLE, start, file))
+            {
+                ToolStripComboBox profiles = (ToolStripComboBox)Item(form, "custominisCB");
+                Assert.Single(profiles.Items);
+                profiles.Text = "Work";
+                Assert.Single(WithDialog(() => Item(form, "addcustominiTSB").PerformClick(), message => message.Close()));
+                Assert.True(File.Exists(work));
+                Assert.EndsWith("Work.ini", form.inifile);
+                Assert.Equal(new[] { "Start (startup)", "Work" }, profiles.Items.Cast<object>().Select(p => p.ToString()));
+                // A name that exists is refused with a warning.
+                profiles.Text = "Work";
+                Assert.Equal(new[] { "Warning" }, WithDialog(() => Item(form, "addcustominiTSB").PerformClick(), message => message.Close()));
+
+                // Choosing a profile reloads the grid with its settings.
+                new IniFile(work).WriteValue("General", "RememberSize", 1);
+                new IniFile(work).WriteValue("General", "SizeLabel", 222);
+                profiles.SelectedIndex = 0;
+                Assert.Equal(150, GridOf(form).Columns[0].Width);
+                profiles.SelectedIndex = 1;
+                Assert.Equal(222, GridOf(form).Columns[0].Width);
+                form.Close();
+            }
+            // The startup file remembers the last profile, and the next start opens it.
+            Assert.Equal("Work.ini", new IniFile(start).GetString("General", "LastIniFile", ""));
+            using (Form2 form = Show(Form2.StartMode.SINGLE, start, file))
+            {
+                Assert.EndsWith("Work.ini", form.inifile);
+                ToolStripComboBox profiles = (ToolStripComboBox)Item(form, "custominisCB");
+                // The startup profile is never deleted; another one is.
+                profiles.SelectedIndex = 0;
+                Assert.Equal(new[] { "Warning" }, WithDialog(() => Item(form, "removecustominiTSB").PerformClick(), message => message.Close()));
+                Assert.True(File.Exists(start));
+                profiles.SelectedIndex = 1;
+                Assert.Single(WithDialog(() => Item(form, "removecustominiTSB").PerformClick(), message => message.Close()));
+                Assert.False(File.Exists(work));
+                Assert.Equal(start, form.inifile);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ExportWritesCsvHtmlAndImages()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+                bin.RunInside(typeof(WindowJobsTests), nameof(ExportInside));
+        }
+
+        internal static void ExportInside()
+        {
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            string ini = Path.Combine(dir, "comparer.ini");
+            File.WriteAllText(ini, "[General]\nIniName=x\n[Export]\nSeparator=|\nSurQuotes=0\nDoubleOutName=%f1s_%f2s\n"
+                + "ImgHeadShow=1\nImgHeadHeight=40\nImgHeadWidth=300\nImgHeadDouble=%f1s vs %f2s\nImgHeadColour=255,0,0\n");
+            string a = Path.Combine(dir, "a.txt"), b = Path.Combine(dir, "b.txt");
+            File.WriteAllText(a, "a");
+            File.WriteAllText(b, "bb");
+            using (Form2 form = Show(Form2.StartMode.DOUBLE, ini, a, b))
+            {
+                SourceGrid.Grid grid = GridOf(form);
+                SettingsClass setc = (SettingsClass)Field(form, "setc");
+                string output = Path.Combine(dir, "out");
+                Directory.CreateDirectory(output);
+
+                // The default name comes from the pattern; the save dialog is the user's part.
+                WithDialog(() => ((ToolStripDropDownButton)Item(form, "exportTSDB")).DropDownItems["cSVToolStripMenuItem1"].PerformClick(), save => save.Close());
+                Assert.Equal("a_b", Path.GetFileName(((SaveFileDialog)Field(form, "exportSFD")).FileName));
+
+                new Exporters(Path.Combine(output, "plain.csv"), grid, setc).ExportCSV();
+                string[] lines = File.ReadAllLines(Path.Combine(output, "plain.csv"));
+                Assert.Equal("General||", lines[1]);
+                Assert.Equal("Name|a.txt|b.txt|", lines[2]);
+                setc.surquotes = true;
+                new Exporters(Path.Combine(output, "quoted.csv"), grid, setc).ExportCSV();
+                Assert.Equal("\"Name\"|\"a.txt\"|\"b.txt\"|", File.ReadAllLines(Path.Combine(output, "quoted.csv"))[2]);
+
+                new Exporters(Path.Combine(output, "page.html"), grid, setc).ExportHTML();
+                string html = File.ReadAllText(Path.Combine(output, "page.html"));
+                Assert.Contains("<h1>a.txt&nbsp;|&nbsp;b.txt</h1>", html);
+                Assert.Contains("<td>Name</td><td>a.txt</td><td>b.txt</td>", html);
+                Assert.Contains(".tablemain", File.ReadAllText(Path.Combine(output, "page.css")));
+                // output.css, header.html and footer.html beside the program take their places.
+                File.WriteAllText(Path.Combine(dir, "output.css"), "body { }");
+                File.WriteAllText(Path.Combine(dir, "header.html"), "<p>HEAD</p>");
+                File.WriteAllText(Path.Combine(dir, "footer.html"), "<p>FOOT</p>");
+                new Exporters(Path.Combine(output, "framed.html"), grid, setc).ExportHTML();
+                html = File.ReadAllText(Path.Combine(output, "framed.html"));
+                Assert.Contains("<p>HEAD</p>", html);
+                Assert.Contains("<p>FOOT</p>", html);
+                Assert.DoesNotContain("<h1>", html);
+                Assert.Equal("body { }", File.ReadAllText(Path.Combine(output, "framed.css")).Trim());
+
+                // Images in the three formats, under the header drawn in its colour.
+                string[] names = { "grid.bmp", "grid.jpg", "grid.png" };
+                System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Jpeg, System.Drawing.Imaging.ImageFormat.Png };
+                for (int i = 0; i < 3; i++)
+                {
+                    new Exporters(Path.Combine(output, names[i]), grid, setc).ExportImage(i + 1, a, b);
+                    using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(Path.Combine(output, names[i])))
+                    {
+                        Assert.Equal(formats[i].Guid, image.RawFormat.Guid);
+                        int gridHeight = Enumerable.Range(0, grid.RowsCount).Sum(r => grid.Rows[r].Height);
+                        Assert.Equal(40 + gridHeight, image.Height);
+                        if (i != 1)
+                            Assert.Contains(Enumerable.Range(0, 300 * 40), p => image.GetPixel(p % 300, p / 300).ToArgb() == System.Drawing.Color.Red.ToArgb());
+                    }
+                }
+                form.Close();
             }
         }
     }

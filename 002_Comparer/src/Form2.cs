@@ -2101,7 +2101,7 @@ namespace Comparer
                 }
                 else custominisCB.Items.Add(item);
 
-                if (item._file.Equals(setc.inifile.Path))
+                if (item._file.Equals(inifile))
                 {
                     custominisCB.Text = item._name;
                 }
