@@ -260,6 +260,17 @@ namespace Comparer.Tests
             }
         }
 
+        /// <summary>
+        /// Writes a file beside the program (inside a ProgramFolder) and gives its path.
+        /// </summary>
+        private static string Beside(string name, string text)
+        {
+            string path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
         [Fact]
         public void ExportTabMenusPreviewsAndChoices()
         {
@@ -269,12 +280,8 @@ namespace Comparer.Tests
 
         internal static void ExportTabInside()
         {
-            string dir = Path.GetDirectoryName(Application.ExecutablePath);
-            string ini = Path.Combine(dir, "comparer.ini");
-            File.WriteAllText(ini, "[General]\nIniName=x\n");
-            string file = Path.Combine(dir, "a.txt");
-            File.WriteAllText(file, "a");
-            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+            string ini = Beside("comparer.ini", "[General]\nIniName=x\n");
+            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, Beside("a.txt", "a")))
             {
                 Options(form, dialog =>
                 {
@@ -305,7 +312,7 @@ namespace Comparer.Tests
                     // the user is told.
                     LinkLabel link = Find<LinkLabel>(dialog, "datefrmtLLabel");
                     Assert.Empty(WithDialog(() => OpenLink(dialog, link), message => message.Close()));
-                    File.Delete(Path.Combine(dir, "datafrmt.rtf"));
+                    File.Delete(Path.Combine(Path.GetDirectoryName(ini), "datafrmt.rtf"));
                     Assert.Equal(new[] { "Help file error" }, WithDialog(() => OpenLink(dialog, link), message => message.Close()));
                     Click(dialog, "okBtn");
                 });
@@ -360,15 +367,10 @@ namespace Comparer.Tests
 
         internal static void LanguageInside()
         {
-            string dir = Path.GetDirectoryName(Application.ExecutablePath);
-            Directory.CreateDirectory(Path.Combine(dir, "langs"));
-            File.WriteAllText(Path.Combine(dir, "langs", "testish.ini"), "[Language]\nLanguageName=Testish\nAuthor=Tester\nVersion=2.0\n"
+            Beside(Path.Combine("langs", "testish.ini"), "[Language]\nLanguageName=Testish\nAuthor=Tester\nVersion=2.0\n"
                 + "[MainForm]\nTBExport=Eksport\n[Table]\nHeadProperty=Cecha\n[OptionsForm]\nOKBtn=Dobrze\n");
-            string ini = Path.Combine(dir, "comparer.ini");
-            File.WriteAllText(ini, "[General]\nIniName=x\n");
-            string file = Path.Combine(dir, "a.txt");
-            File.WriteAllText(file, "a");
-            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, file))
+            string ini = Beside("comparer.ini", "[General]\nIniName=x\n");
+            using (Form2 form = Show(Form2.StartMode.SINGLE, ini, Beside("a.txt", "a")))
             {
                 Options(form, dialog =>
                 {
@@ -400,12 +402,9 @@ namespace Comparer.Tests
 
         internal static void ProfilesInside()
         {
-            string dir = Path.GetDirectoryName(Application.ExecutablePath);
-            string start = Path.Combine(dir, "comparer.ini");
-            File.WriteAllText(start, "[General]\nIniName=Start\nRememberLastIni=1\n");
-            string file = Path.Combine(dir, "a.txt");
-            File.WriteAllText(file, "a");
-            string work = Path.Combine(dir, "configs", "Work.ini");
+            string start = Beside("comparer.ini", "[General]\nIniName=Start\nRememberLastIni=1\n");
+            string file = Beside("a.txt", "a");
+            string work = Path.Combine(Path.GetDirectoryName(start), "configs", "Work.ini");
             using (Form2 form = Show(Form2.StartMode.SINGLE, start, file))
             {
                 ToolStripComboBox profiles = (ToolStripComboBox)Item(form, "custominisCB");
@@ -455,18 +454,14 @@ namespace Comparer.Tests
 
         internal static void ExportInside()
         {
-            string dir = Path.GetDirectoryName(Application.ExecutablePath);
-            string ini = Path.Combine(dir, "comparer.ini");
-            File.WriteAllText(ini, "[General]\nIniName=x\n[Export]\nSeparator=|\nSurQuotes=0\nDoubleOutName=%f1s_%f2s\n"
+            string ini = Beside("comparer.ini", "[General]\nIniName=x\n[Export]\nSeparator=|\nSurQuotes=0\nDoubleOutName=%f1s_%f2s\n"
                 + "ImgHeadShow=1\nImgHeadHeight=40\nImgHeadWidth=300\nImgHeadDouble=%f1s vs %f2s\nImgHeadColour=255,0,0\n");
-            string a = Path.Combine(dir, "a.txt"), b = Path.Combine(dir, "b.txt");
-            File.WriteAllText(a, "a");
-            File.WriteAllText(b, "bb");
+            string a = Beside("a.txt", "a"), b = Beside("b.txt", "bb");
             using (Form2 form = Show(Form2.StartMode.DOUBLE, ini, a, b))
             {
                 SourceGrid.Grid grid = GridOf(form);
                 SettingsClass setc = (SettingsClass)Field(form, "setc");
-                string output = Path.Combine(dir, "out");
+                string output = Path.Combine(Path.GetDirectoryName(ini), "out");
                 Directory.CreateDirectory(output);
 
                 // The default name comes from the pattern; the save dialog is the user's part.
@@ -487,9 +482,9 @@ namespace Comparer.Tests
                 Assert.Contains("<td>Name</td><td>a.txt</td><td>b.txt</td>", html);
                 Assert.Contains(".tablemain", File.ReadAllText(Path.Combine(output, "page.css")));
                 // output.css, header.html and footer.html beside the program take their places.
-                File.WriteAllText(Path.Combine(dir, "output.css"), "body { }");
-                File.WriteAllText(Path.Combine(dir, "header.html"), "<p>HEAD</p>");
-                File.WriteAllText(Path.Combine(dir, "footer.html"), "<p>FOOT</p>");
+                Beside("output.css", "body { }");
+                Beside("header.html", "<p>HEAD</p>");
+                Beside("footer.html", "<p>FOOT</p>");
                 new Exporters(Path.Combine(output, "framed.html"), grid, setc).ExportHTML();
                 html = File.ReadAllText(Path.Combine(output, "framed.html"));
                 Assert.Contains("<p>HEAD</p>", html);

@@ -12,7 +12,6 @@ namespace SourceGrid
     [Flags]
     public enum GridSpecialKeys
     {
-        None = 0,
         Arrows = 1,
         Tab = 2,
         PageDownUp = 4,
@@ -23,15 +22,12 @@ namespace SourceGrid
 
     public enum GridSelectionMode
     {
-        Cell,
-        Row,
-        Column
+        Row
     }
 
     public enum CellOptimizeMode
     {
-        ForRows,
-        ForColumns
+        ForRows
     }
 
     public struct Position
@@ -107,11 +103,6 @@ namespace SourceGrid
         public RowInfo this[int index]
         {
             get { return _rows[index]; }
-        }
-
-        public int Count
-        {
-            get { return _rows.Count; }
         }
 
         public void Insert(int index)
@@ -229,7 +220,7 @@ namespace SourceGrid
 
         public int RowsCount
         {
-            get { return _rows.Count; }
+            get { return _rows._rows.Count; }
         }
 
         /// <summary>
