@@ -66,8 +66,8 @@ namespace Comparer.Tests
                 bin.RunCmd("-h", bin.PathOf("missing.txt"));
                 html = File.ReadAllText(bin.PathOf("output.html"));
                 Assert.Equal("edited", File.ReadAllText(bin.PathOf("output.css")));
-                Assert.Contains("<p>head ", html);
-                Assert.Contains("<p>foot ", html);
+                Assert.Contains("<p>head missing.txt</p>", html);
+                Assert.Contains("<p>foot " + bin.Dir + Path.DirectorySeparatorChar + "</p>", html);
                 Assert.DoesNotContain("<h1>", html);
                 Assert.Contains("File does not exist!", html);
             }

@@ -23,7 +23,8 @@ namespace Comparer.Tests
             {
                 string file = bin.Write("notes.txt", "first line\nsecond one here\n");
                 string output = bin.RunCmd("-a", file);
-                Assert.Contains("textinfo.wdx", output);
+                Assert.Contains("Plugin:\ttextinfo.wdx" + System.Environment.NewLine, output);
+                Assert.DoesNotContain("wdx_proxy:", output);
                 Assert.Contains("Lines:\t2", output);
                 Assert.Contains("Words:\t5", output);
                 Assert.Contains("First line:\tfirst line", output);
@@ -54,7 +55,7 @@ namespace Comparer.Tests
                 using (Form2 form = WindowTests.Show(Form2.StartMode.SINGLE, Settings(bin, "*"), file))
                 {
                     SourceGrid.Grid grid = WindowTests.GridOf(form);
-                    Assert.EndsWith("textinfo.wdx", (string)grid[9, 0].Value);
+                    Assert.Equal("textinfo.wdx", grid[9, 0].Value);
                     Assert.Equal("Lines", grid[10, 0].Value);
                     Assert.Equal("2", grid[10, 1].Value);
                     Assert.Equal("3", grid[11, 1].Value);

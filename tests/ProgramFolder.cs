@@ -47,20 +47,23 @@ namespace Comparer.Tests
         }
 
         /// <summary>
-        /// Runs ComparerCmd.exe from this folder with mono and gives what it printed.
+        /// Runs ComparerCmd.exe from this folder with mono and gives what it printed, on stdout and
+        /// then on stderr.
         /// </summary>
         public string RunCmd(params string[] args)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + PathOf("ComparerCmd.exe") + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
             info.WorkingDirectory = Dir;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(info))
             {
+                System.Threading.Tasks.Task<string> errors = process.StandardError.ReadToEndAsync();
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                return output;
+                return output + errors.Result;
             }
         }
 

@@ -173,6 +173,7 @@ namespace Comparer.Tests
                         Find<CheckBox>(dialog, "wordwrapCB").Checked = true;
                         Find<CheckBox>(dialog, "showthumbsCB").Checked = true;
                         Find<TextBox>(dialog, "defplugpathTB").Text = "%APP_PATH%/mine";
+                        Assert.Equal("Plugins", Find<GroupBox>(dialog, "genplugGB").Text);
                         Click(dialog, "defaultBtn");
                         Click(dialog, "okBtn");
                     });
@@ -455,7 +456,7 @@ namespace Comparer.Tests
         internal static void ExportInside()
         {
             string ini = Beside("comparer.ini", "[General]\nIniName=x\n[Export]\nSeparator=|\nSurQuotes=0\nDoubleOutName=%f1s_%f2s\n"
-                + "ImgHeadShow=1\nImgHeadHeight=40\nImgHeadWidth=300\nImgHeadDouble=%f1s vs %f2s\nImgHeadColour=255,0,0\n");
+                + "ImgHeadShow=1\nImgHeadHeight=40\nImgHeadWidth=300\nImgHeadDouble=%f1s_%f2s\\n%f1p\nImgHeadColour=255,0,0\n");
             string a = Beside("a.txt", "a"), b = Beside("b.txt", "bb");
             using (Form2 form = Show(Form2.StartMode.DOUBLE, ini, a, b))
             {
@@ -479,6 +480,7 @@ namespace Comparer.Tests
                 new Exporters(Path.Combine(output, "page.html"), grid, setc).ExportHTML();
                 string html = File.ReadAllText(Path.Combine(output, "page.html"));
                 Assert.Contains("<h1>a.txt&nbsp;|&nbsp;b.txt</h1>", html);
+                Assert.Contains("href=\"page.css\"", html);
                 Assert.Contains("<td>Name</td><td>a.txt</td><td>b.txt</td>", html);
                 Assert.Contains(".tablemain", File.ReadAllText(Path.Combine(output, "page.css")));
                 // output.css, header.html and footer.html beside the program take their places.
@@ -492,7 +494,8 @@ namespace Comparer.Tests
                 Assert.DoesNotContain("<h1>", html);
                 Assert.Equal("body { }", File.ReadAllText(Path.Combine(output, "framed.css")).Trim());
 
-                // Images in the three formats, under the header drawn in its colour.
+                // Images in the three formats, under the header drawn in its colour from the pattern.
+                Assert.Equal("a_b" + Environment.NewLine + Path.GetDirectoryName(a) + Path.DirectorySeparatorChar, ImagesForm.CheckVariables(a, b, setc.imgdhead));
                 string[] names = { "grid.bmp", "grid.jpg", "grid.png" };
                 System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Jpeg, System.Drawing.Imaging.ImageFormat.Png };
                 for (int i = 0; i < 3; i++)

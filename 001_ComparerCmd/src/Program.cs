@@ -372,22 +372,22 @@ namespace ComparerCmd
         }
 
         /// <summary>
-        /// Keeps everything up to and including the last backslash, e.g. "C:\\a\\b.txt" gives
-        /// "C:\\a\\"; a name without a backslash gives "".
+        /// Keeps everything up to and including the last separator, e.g. "/a/b.txt" gives
+        /// "/a/"; a name without a separator gives "".
         /// </summary>
         private static string GetPath(string filename)
         {
-            filename = filename.Substring(0,filename.LastIndexOf('\\') + 1);
+            filename = filename.Substring(0,filename.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             return filename;
         }
 
         /// <summary>
-        /// Returns the part after the last backslash, e.g. "C:\\a\\b.txt" gives "b.txt"; with no
-        /// backslash the whole name is returned.
+        /// Returns the part after the last separator, e.g. "/a/b.txt" gives "b.txt"; with no
+        /// separator the whole name is returned.
         /// </summary>
         private static string GetFilePath(string filename)
         {
-            filename = filename.Substring(filename.LastIndexOf('\\') + 1,filename.Length - filename.LastIndexOf('\\') - 1);
+            filename = filename.Substring(filename.LastIndexOf(Path.DirectorySeparatorChar) + 1,filename.Length - filename.LastIndexOf(Path.DirectorySeparatorChar) - 1);
             return filename;
         }
 

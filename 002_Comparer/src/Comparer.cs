@@ -17,9 +17,9 @@ namespace Comparer
         public Comparer(string path, string exts, string param)
         {
             this._path = path;
-            // Keeps what follows the last backslash, so "C:\\plug\\a.dll" gives "a.dll". With no
-            // backslash the whole path is kept.
-            this._name = path.Remove(0, path.Remove(path.LastIndexOf("\\") + 1).Length); // get name;
+            // Keeps what follows the last separator, so "/plug/a.dll" gives "a.dll". With no
+            // separator the whole path is kept.
+            this._name = path.Remove(0, path.Remove(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length); // get name;
             this._exts = exts;
             this._param = param;
         }
@@ -32,7 +32,7 @@ namespace Comparer
         /// </summary>
         public void ValName() // recalculating name
         {
-            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf("\\") + 1).Length);
+            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length);
         }
     }
 
@@ -49,7 +49,7 @@ namespace Comparer
         public WLXPlug(string path, string exts)
         {
             this._path = path;
-            this._name = path.Remove(0, path.Remove(path.LastIndexOf("\\") + 1).Length); // get name;
+            this._name = path.Remove(0, path.Remove(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length); // get name;
             this._exts = exts;
         }
         public override string ToString()
@@ -58,7 +58,7 @@ namespace Comparer
         }
         public void ValName() // recalculating name
         {
-            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf("\\") + 1).Length);
+            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length);
         } 
     }
 
@@ -75,7 +75,7 @@ namespace Comparer
         public Plug(string path, string exts, string fields)
         {
             this._path = path;
-            this._name = path.Remove(0, path.Remove(path.LastIndexOf("\\") + 1).Length); // get name;
+            this._name = path.Remove(0, path.Remove(path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length); // get name;
             this._exts = exts;
             this._fields = fields;
         }
@@ -85,7 +85,7 @@ namespace Comparer
         }
         public void ValName() // recalculating name
         {
-            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf("\\") + 1).Length);
+            this._name = _path.Remove(0, _path.Remove(_path.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1).Length);
         }
     }
 

@@ -141,13 +141,13 @@ namespace Comparer
         private void GenerateCSS()
         {
             // The stylesheet is named after the export file and placed beside it:
-            // "D:\\out\\cmp.html" gives "D:\\out\\cmp.css". The file name must contain a dot, or
+            // "/out/cmp.html" gives "/out/cmp.css". The file name must contain a dot, or
             // Remove throws.
             string tmpcss = this._filename;
-            tmpcss = tmpcss.Remove(0, tmpcss.LastIndexOf("\\") + 1);
+            tmpcss = tmpcss.Remove(0, tmpcss.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             tmpcss = tmpcss.Remove(tmpcss.LastIndexOf("."));
             _outputcss = _filename;                                                 // Get directory
-            _outputcss = _outputcss.Remove(_outputcss.LastIndexOf("\\") + 1);
+            _outputcss = _outputcss.Remove(_outputcss.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             _outputcss = _outputcss + tmpcss + ".css";
             try
             {                
@@ -242,10 +242,10 @@ namespace Comparer
                 if (_setc.showthumbs)
                 {
                     string tmpname = _filename;                    
-                    tmpname = tmpname.Remove(0, tmpname.LastIndexOf("\\") + 1);
+                    tmpname = tmpname.Remove(0, tmpname.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     tmpname = tmpname.Remove(tmpname.LastIndexOf('.'));
                     String dirs=_filename;
-                    dirs=dirs.Remove(dirs.LastIndexOf("\\") + 1);
+                    dirs=dirs.Remove(dirs.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     wrt = "<tr>";
                     wrt += "<td>"+_tabela[b, 0].Value+"</td>";
                     for (int i = 1; i < _tabela.ColumnsCount; i++)
@@ -327,7 +327,7 @@ namespace Comparer
         private string GetOutputCSSName()
         {
             string rtvl=_outputcss;
-            rtvl=rtvl.Remove(0, rtvl.LastIndexOf("\\")+1);
+            rtvl=rtvl.Remove(0, rtvl.LastIndexOf(Path.DirectorySeparatorChar)+1);
             return rtvl;
         }
         /// <summary>

@@ -12,10 +12,10 @@ namespace Comparer
     public partial class ImagesForm : Form
     {
         /// <summary>
-        /// These are fixed sample paths that only feed the preview captions.
+        /// These are fixed sample paths, with this system's separator, that only feed the preview captions.
         /// </summary>
-        private string _firstfile = @"d:\picture.jpg";
-        private string _secondfile = @"c:\test\text.txt";
+        private string _firstfile = @"d:\picture.jpg".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private string _secondfile = @"c:\test\text.txt".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         private string _imgsname="";
         private string _imgdname = "";
         private int _imgheight = 100;
@@ -192,9 +192,9 @@ namespace Comparer
         {
             string stmp;
             stmp = filename;
-            // With no backslash, LastIndexOf gives -1, so the whole name is kept.
-            stmp = stmp.Substring(stmp.LastIndexOf('\\') + 1);
-            // Only the last extension is removed: "a.tar.gz" gives "a.tar", and @"d:\picture.jpg"
+            // With no separator, LastIndexOf gives -1, so the whole name is kept.
+            stmp = stmp.Substring(stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+            // Only the last extension is removed: "a.tar.gz" gives "a.tar", and "/d/picture.jpg"
             // gives "picture".
             if (stmp.LastIndexOf('.') >= 0)
             {
@@ -207,7 +207,7 @@ namespace Comparer
         {
             string stmp;
             stmp = filename;
-            stmp = stmp.Substring(stmp.LastIndexOf('\\') + 1);
+            stmp = stmp.Substring(stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
             return stmp;
         }
 
@@ -215,9 +215,9 @@ namespace Comparer
         {
             string stmp;
             stmp = filename;
-            // Keeps the folder with its trailing backslash: @"c:\test\text.txt" gives @"c:\test\".
-            // With no backslash, LastIndexOf gives -1 and the result is empty.
-            stmp = stmp.Substring(0, stmp.LastIndexOf('\\')+1);
+            // Keeps the folder with its trailing separator: "/test/text.txt" gives "/test/".
+            // With no separator, LastIndexOf gives -1 and the result is empty.
+            stmp = stmp.Substring(0, stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
             return stmp;
         }
 

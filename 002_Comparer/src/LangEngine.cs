@@ -163,6 +163,7 @@ namespace Comparer
 			_langdict.Add("OptTitle", "Options");
 			_langdict.Add("Parameters", "Parameters:");
 			_langdict.Add("ParametersHint", "(use %f1 as first filename and %f2 as second filename)");
+			_langdict.Add("PlugsDefGr", "Plugins");
 			_langdict.Add("PlugsDefPath", "Default plugins path:");
 			_langdict.Add("PlugsPathDlg", "Choose default plugins path");
 			_langdict.Add("PlugsScanBtn", "Scan for plugins");
@@ -327,8 +328,6 @@ namespace Comparer
 			_langdict.Add("VisOnlyDiff", ini.GetString("GeneralTab", "VisOnlyDiff", "Show only different"));
 			_langdict.Add("VisEmpty", ini.GetString("GeneralTab", "VisEmpty", "Show empty / error nodes"));
 			_langdict.Add("VisWrap", ini.GetString("GeneralTab", "VisWrap", "Wrap text in cells"));
-			// "PlugsDefGr" is added only in this method, so it resolves only when a language file
-			// is loaded.
 			_langdict.Add("PlugsDefGr", ini.GetString("GeneralTab", "PlugsDefGr", "Plugins"));
 			_langdict.Add("PlugsDefPath", ini.GetString("GeneralTab", "PlugsDefPath", "Default plugins path:"));
 			_langdict.Add("PlugsScanBtn", ini.GetString("GeneralTab", "PlugsScanBtn", "Scan for plugins"));

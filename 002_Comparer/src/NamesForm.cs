@@ -10,10 +10,10 @@ namespace Comparer
     public partial class NamesForm : Form
     {
         /// <summary>
-        /// These are fixed sample paths that only feed the preview.
+        /// These are fixed sample paths, with this system's separator, that only feed the preview.
         /// </summary>
-        private string _firstfile = @"d:\picture.jpg";
-        private string _secondfile = @"c:\test\text.txt";
+        private string _firstfile = @"d:\picture.jpg".Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        private string _secondfile = @"c:\test\text.txt".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         private string _singlename;
         private string _doublename;
         private SettingsClass _sc;

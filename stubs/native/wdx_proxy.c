@@ -2,13 +2,15 @@
  * It keeps a list of plugin files, loads them with dlopen and talks to each through the content
  * plugin C interface (ContentGetSupportedField, ContentGetValue, ContentGetDetectString,
  * ContentSetDefaultParams), giving fields and values back as text. Plugin numbers count from 1.
- * Every string handed back is malloc'd, because mono frees it. */
+ * Every string handed back is malloc'd, because mono frees it. With setDEBUG on, each call is
+ * reported to syslog at LOG_DEBUG. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <syslog.h>
 
 #define MAXLEN 1024
 
@@ -39,14 +41,14 @@ static int debug = 0;
 
 static void report(const char *format, ...)
 {
+    char message[MAXLEN];
     va_list args;
     if (!debug)
         return;
     va_start(args, format);
-    fprintf(stderr, "wdx_proxy: ");
-    vfprintf(stderr, format, args);
-    fprintf(stderr, "\n");
+    vsnprintf(message, sizeof message, format, args);
     va_end(args);
+    syslog(LOG_DEBUG, "wdx_proxy: %s", message);
 }
 
 static void unload(plugin_t *plugin)
