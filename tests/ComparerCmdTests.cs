@@ -59,6 +59,12 @@ namespace Comparer.Tests
                 Assert.Contains("<tr><td>Size</td><td>5b</td></tr>", html);
                 Assert.True(File.Exists(bin.PathOf("output.css")));
 
+                // A name with no extension, in a folder with no dot, gives a finished report too.
+                bin.RunCmd("-h", bin.Write("README", "x"));
+                html = File.ReadAllText(bin.PathOf("output.html"));
+                Assert.Contains("<tr><td>Name</td><td>README</td></tr>", html);
+                Assert.Contains("</html>", html);
+
                 // An edited stylesheet is kept; header.html and footer.html frame the table.
                 bin.Write("output.css", "edited");
                 bin.Write("header.html", "<p>head %f</p>");

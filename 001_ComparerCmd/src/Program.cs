@@ -145,8 +145,8 @@ namespace ComparerCmd
                 CreateGeneralInfo(filename);
                 string extension = filename;
                 // Keeps the dot, so "a.txt" gives ".txt", which ReadPlugins matches as "*.txt"; a
-                // name with no dot at all makes LastIndexOf return -1 and Remove throw.
-                extension = extension.Remove(0,extension.LastIndexOf("."));
+                // name with no extension gives "", matched as "*".
+                extension = Path.GetExtension(extension);
                 setc.ReadPlugins(extension);
                 if(scandirs)
                 {

@@ -82,9 +82,10 @@ namespace ComparerCmd
         {
             plugins = new List<Plug>();
             int pcount = inifile.GetInt32("Plugins","PluginsCount",0);
-            // Plugins are read only when the section holds exactly PluginsCount plus two keys per
-            // plugin; e.g. a count of 3 needs 7 keys, otherwise the list stays empty.
-            if(inifile.GetKeyNames("Plugins").Length == (pcount*2 + 1) && pcount > 0)
+            // Plugins are read only when the section holds exactly PluginsCount plus three keys
+            // (Extensions, Path, Fields) per plugin; e.g. a count of 3 needs 10 keys, otherwise the
+            // list stays empty.
+            if(inifile.GetKeyNames("Plugins").Length == (pcount*3 + 1) && pcount > 0)
             {
                 for(int i = 0; i < pcount; i++)
                 {
@@ -118,8 +119,8 @@ namespace ComparerCmd
                     for(int i = 0; i < pcount; i++)
                     {
                         string exts = inifile.GetString("Plugins","Extensions" + i.ToString(),"");
-                        // Contains match, so extension ".c" also matches an entry listing "*.cpp".
-                        if(exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                        // Whole entries match, so extension ".c" does not match an entry listing "*.cpp".
+                        if(Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                         {
                             string path = inifile.GetString("Plugins","Path" + i.ToString(),"");
                             if(!path.Equals(""))
