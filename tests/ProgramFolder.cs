@@ -68,14 +68,15 @@ namespace Comparer.Tests
         }
 
         /// <summary>
-        /// Runs the test method type.method in a process started from this folder (Inside).
+        /// Runs the test method type.method in a process started from this folder (Inside), with
+        /// args after it on the command line.
         /// </summary>
-        public void RunInside(Type type, string method)
+        public void RunInside(Type type, string method, params string[] args)
         {
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 if (!File.Exists(PathOf(Path.GetFileName(file))))
                     File.Copy(file, PathOf(Path.GetFileName(file)));
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + PathOf("Comparer.Tests.exe") + "\" " + type.FullName + " " + method);
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + PathOf("Comparer.Tests.exe") + "\" " + type.FullName + " " + method + string.Concat(Array.ConvertAll(args, a => " \"" + a + "\"")));
             info.UseShellExecute = false;
             info.RedirectStandardError = true;
             info.WorkingDirectory = Dir;

@@ -36,6 +36,12 @@ namespace Comparer.Tests
                     SourceGrid.Grid grid = GridOf(form);
                     Drop(form, 0, b);
                     Assert.Equal("b.txt", grid[2, 1].Value);
+                    // Names without an extension are shown and compared too.
+                    string readme = bin.Write("README", "r");
+                    Drop(form, 0, readme);
+                    Assert.Equal("README", grid[2, 1].Value);
+                    Drop(form, 0, readme, a);
+                    Assert.Equal("a.txt", grid[2, 2].Value);
                     Drop(form, 0, a, b, c);
                     Assert.Equal(Form2.StartMode.DOUBLE, form.mode);
                     Assert.Equal("b.txt", grid[2, 2].Value);
@@ -151,7 +157,8 @@ namespace Comparer.Tests
         {
             using (ProgramFolder bin = new ProgramFolder())
             {
-                string ini = bin.Write("general.ini", "[General]\nIniName=Mine\nRememberSize=1\nSizeX=700\nSizeY=500\n");
+                // A language file that is not there selects no language in the list.
+                string ini = bin.Write("general.ini", "[General]\nIniName=Mine\nRememberSize=1\nSizeX=700\nSizeY=500\nLangFile=gone.ini\n");
                 string before = File.ReadAllText(ini);
                 using (Form2 form = Show(Form2.StartMode.SINGLE, ini, bin.Write("a.txt", "a")))
                 {
@@ -185,6 +192,7 @@ namespace Comparer.Tests
                     Assert.Equal(1, saved.GetInt32("General", "ShowEmpty", -1));
                     Assert.Equal(1, saved.GetInt32("General", "WordWrap", -1));
                     Assert.Equal("%APP_PATH%/mine", saved.GetString("General", "PlugsDir", ""));
+                    Assert.Equal("gone.ini", saved.GetString("General", "LangFile", ""));
                     // The grid is refreshed with the thumbnail row.
                     Assert.Equal("Thumbnail", GridOf(form)[1, 0].Value);
                     Assert.False(form.TopMost);
@@ -221,6 +229,8 @@ namespace Comparer.Tests
                 string textinfo = bin.PathOf("plugins/textinfo.wdx");
                 File.Copy(textinfo, bin.PathOf("copy.wdx"));
                 File.Copy(bin.PathOf("plugins/preview.wlx"), bin.PathOf("copy.wlx"));
+                // Found by the scan, with the extensions of its detect string.
+                File.Copy(bin.PathOf("plugins/preview.wlx"), bin.PathOf("plugins/scanned.wlx"));
                 string ini = bin.Write("lists.ini", "[General]\nPlugsDir=" + bin.PathOf("plugins") + "/\n"
                     + "[Plugins]\nPluginsCount=2\nPath0=" + textinfo + "\nExtensions0=*.TXT\nFields0=*\nPath1=/x/other.wdx\nExtensions1=*.DOC\nFields1=*\n"
                     + "[WLXPlugins]\nPluginsCount=1\nPath0=" + bin.PathOf("plugins/preview.wlx") + "\nExtensions0=*.TXT\n"
@@ -232,14 +242,19 @@ namespace Comparer.Tests
                         ListBox plugins = Find<ListBox>(dialog, "pluginsLB");
                         plugins.SelectedIndex = 1;
                         Click(dialog, "upBtn");
+                        // Up on the first item moves nothing, and the edit below is still kept.
+                        Click(dialog, "upBtn");
                         Find<TextBox>(dialog, "extensionsTB").Text = "*.LOG";
                         DropOn(dialog, "pluginsLB", "pluginsLB_DragDrop", bin.PathOf("copy.wdx"));
                         Assert.Equal(3, plugins.Items.Count);
                         Click(dialog, "removeBtn");
+                        // Choosing the plugins folder, and scanning it, keep the unsaved lists.
+                        dialog.GetType().GetMethod("ReloadLists", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { bin.PathOf("plugins") + "/" });
 
                         DropOn(dialog, "wlxpluginsLB", "wlxpluginsLB_DragDrop", bin.PathOf("copy.wlx"));
                         Find<ListBox>(dialog, "wlxpluginsLB").SelectedIndex = 0;
                         Click(dialog, "downwlxBtn");
+                        Click(dialog, "scanBtn");
 
                         Find<ListBox>(dialog, "comparersLB").SelectedIndex = 1;
                         Click(dialog, "upcmpBtn");
@@ -252,9 +267,11 @@ namespace Comparer.Tests
                 Assert.Equal("/x/other.wdx", saved.GetString("Plugins", "Path0", ""));
                 Assert.Equal("*.LOG", saved.GetString("Plugins", "Extensions0", ""));
                 Assert.Equal("%PLUG_PATH%textinfo.wdx", saved.GetString("Plugins", "Path1", ""));
-                Assert.Equal(2, saved.GetInt32("WLXPlugins", "PluginsCount", 0));
+                Assert.Equal(3, saved.GetInt32("WLXPlugins", "PluginsCount", 0));
                 Assert.Equal(bin.PathOf("copy.wlx"), saved.GetString("WLXPlugins", "Path0", ""));
                 Assert.Equal("*.TXT", saved.GetString("WLXPlugins", "Extensions0", ""));
+                Assert.Equal("%PLUG_PATH%scanned.wlx", saved.GetString("WLXPlugins", "Path2", ""));
+                Assert.Equal("*.TXT", saved.GetString("WLXPlugins", "Extensions2", ""));
                 Assert.Equal("/bin/false", saved.GetString("Comparers", "Path0", ""));
                 Assert.Equal("%f2 %f1", saved.GetString("Comparers", "Params0", ""));
                 Assert.Equal("%f1", saved.GetString("Comparers", "Params1", ""));
@@ -493,6 +510,9 @@ namespace Comparer.Tests
                 Assert.Contains("<p>FOOT</p>", html);
                 Assert.DoesNotContain("<h1>", html);
                 Assert.Equal("body { }", File.ReadAllText(Path.Combine(output, "framed.css")).Trim());
+                // A page that cannot be written shows one message, and the export ends there.
+                Directory.CreateDirectory(Path.Combine(output, "folder.html"));
+                Assert.Single(WithDialog(() => new Exporters(Path.Combine(output, "folder.html"), grid, setc).ExportHTML(), message => message.Close()));
 
                 // Images in the three formats, under the header drawn in its colour from the pattern.
                 Assert.Equal("a_b" + Environment.NewLine + Path.GetDirectoryName(a) + Path.DirectorySeparatorChar, ImagesForm.CheckVariables(a, b, setc.imgdhead));

@@ -121,6 +121,24 @@ namespace Comparer.Tests
         }
 
         [Fact]
+        public void ThreeFilesWithoutConfigSwitchKeepTheSettingsFile()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+                bin.RunInside(typeof(WindowTests), nameof(ThreeFilesInside), bin.Write("c.txt", "c"));
+        }
+
+        // Its command line holds three arguments after the program: the test's class, its name
+        // and a file.
+        internal static void ThreeFilesInside()
+        {
+            using (Form2 form = new Form2())
+            {
+                Assert.Equal(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "comparer.ini"), form.inifile);
+                Assert.Equal(Form2.StartMode.NONE, form.mode);
+            }
+        }
+
+        [Fact]
         public void TwoFilesShowDifferingValuesInRed()
         {
             using (ProgramFolder bin = new ProgramFolder())

@@ -327,10 +327,10 @@ namespace Comparer
                         if (!path.Equals(""))
                         {
                             string exts = inifile.GetString("Plugins", "Extensions" + i.ToString(), ""); // Получили расширения
-                            // Matching is a case-insensitive substring test, so "*.htm" also
-                            // matches an entry "*.html", and "*.*" anywhere makes the plugin apply
-                            // to every file.
-                            if (exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*")) // Нет смысла добавлять указанный плагин, если он не работает с указанным файлом
+                            // Matching is a case-insensitive test of whole entries, so "*.htm" does
+                            // not match an entry "*.html", and "*.*" anywhere makes the plugin
+                            // apply to every file.
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*")) // Нет смысла добавлять указанный плагин, если он не работает с указанным файлом
                             {
                                 path = PlugPathToPlugins(path); // В путь добавляем патч к плагинам
                                 path = AppPathToExe(path); // В путь добавляем пути к программе
@@ -358,7 +358,7 @@ namespace Comparer
                         if (!path.Equals(""))
                         {
                             string exts = inifile.GetString("WLXPlugins", "Extensions" + i.ToString(), "");
-                            if (exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 path = PlugPathToPlugins(path);
                                 path = AppPathToExe(path); // В путь добавляем пути к программе
@@ -392,12 +392,12 @@ namespace Comparer
 
                             string fields = inifile.GetString("Plugins", "Fields" + i.ToString(), "*"); // Получили поля
                             string exts = inifile.GetString("Plugins", "Extensions" + i.ToString(), "");
-                            if (exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p1.Add(new Plug(path, exts, fields));
                             }
 
-                            if (exts.ToUpper().Contains("*" + extension2.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension2.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p2.Add(new Plug(path, exts, fields));
                             }
@@ -441,12 +441,12 @@ namespace Comparer
                             path = AppPathToExe(path); // В путь добавляем пути к программе
 
                             string exts = inifile.GetString("WLXPlugins", "Extensions" + i.ToString(), "");
-                            if (exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p1.Add(new WLXPlug(path, exts));
                             }
 
-                            if (exts.ToUpper().Contains("*" + extension2.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension2.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p2.Add(new WLXPlug(path, exts));
                             }
@@ -490,12 +490,12 @@ namespace Comparer
                             string exts = inifile.GetString("Comparers", "Extensions" + i.ToString(), "");
                             string param = inifile.GetString("Comparers", "Params" + i.ToString(), "");
 
-                            if (exts.ToUpper().Contains("*" + extension.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p1.Add(new Comparer(path, exts, param));
                             }
 
-                            if (exts.ToUpper().Contains("*" + extension2.ToUpper()) || exts.ToUpper().Contains("*.*"))
+                            if (Array.IndexOf(exts.ToUpper().Split(' ', ';', ','), "*" + extension2.ToUpper()) >= 0 || exts.ToUpper().Contains("*.*"))
                             {
                                 p2.Add(new Comparer(path, exts, param));
                             }

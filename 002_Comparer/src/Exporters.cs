@@ -62,7 +62,7 @@ namespace Comparer
                 if (this._setc.surquotes)
                 {
                     for (int i = 0; i < _tabela.ColumnsCount; i++)
-                        wrt += "\"" + _tabela[0, i].Value + "\"" + this._setc.sepchar;
+                        wrt += "\"" + Convert.ToString(_tabela[0, i].Value).Replace("\"", "\"\"") + "\"" + this._setc.sepchar;
                     tw.WriteLine(wrt);                                                      // save first line (header)
                     // Data starts after the header row, and also after the thumbnail row when
                     // thumbnails are shown.
@@ -78,13 +78,13 @@ namespace Comparer
                         // "title;;".
                         if (_tabela[j, 0].ColumnSpan > 1)
                         {
-                            wrt = "\"" + _tabela[j, 0].Value + "\"";
+                            wrt = "\"" + Convert.ToString(_tabela[j, 0].Value).Replace("\"", "\"\"") + "\"";
                             for (int k = 1; k < _tabela.ColumnsCount; k++)
                                 wrt += this._setc.sepchar;
                         }
                         else
                             for (int i = 0; i < _tabela.ColumnsCount; i++)
-                                wrt += "\"" + _tabela[j, i].Value + "\"" + this._setc.sepchar;
+                                wrt += "\"" + Convert.ToString(_tabela[j, i].Value).Replace("\"", "\"\"") + "\"" + this._setc.sepchar;
                         tw.WriteLine(wrt);
                     }
                 }
@@ -129,11 +129,15 @@ namespace Comparer
         /// <summary>
         /// The order is fixed. GenerateCSS sets the stylesheet name that the head links to. The
         /// head opens the writer that the content and footer append to, and the footer closes it.
+        /// When the head cannot open the page, it has shown why and nothing more is written.
         /// </summary>
         public void ExportHTML()
         {
             GenerateCSS();
+            tw = null;
             GenerateHTMLHead();
+            if (tw == null)
+                return;
             GenerateHTMLContent();
             GenerateHTMLFooter();
         }
@@ -394,9 +398,12 @@ namespace Comparer
                     else
                         newimg = new Bitmap(header.Width, img1.Height + header.Height);
                     Graphics grap1 = Graphics.FromImage(newimg);
-                    grap1.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, newimg.Width, newimg.Height));
+                    grap1.FillRectangle(Brushes.White, new Rectangle(0, 0, newimg.Width, newimg.Height));
                     grap1.DrawImage(header, new Point(0, 0));
                     grap1.DrawImage(img1, new Point(0, header.Height));
+                    grap1.Dispose();
+                    header.Dispose();
+                    img1.Dispose();
                     img1 = newimg;
                 }
                 // Format 1 is BMP, 2 is JPEG and 3 is PNG. Any other value saves nothing and shows
@@ -413,6 +420,7 @@ namespace Comparer
                         img1.Save(_filename, ImageFormat.Png);
                         break;
                 }
+                img1.Dispose();
             }
             catch (IOException)
             {
@@ -443,9 +451,12 @@ namespace Comparer
                     else
                         newimg = new Bitmap(header.Width, img1.Height + header.Height);
                     Graphics grap1 = Graphics.FromImage(newimg);
-                    grap1.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, newimg.Width, newimg.Height));
+                    grap1.FillRectangle(Brushes.White, new Rectangle(0, 0, newimg.Width, newimg.Height));
                     grap1.DrawImage(header, new Point(0, 0));
                     grap1.DrawImage(img1, new Point(0, header.Height));
+                    grap1.Dispose();
+                    header.Dispose();
+                    img1.Dispose();
                     img1 = newimg;
                 }
                 switch (format)
@@ -460,6 +471,7 @@ namespace Comparer
                         img1.Save(_filename, ImageFormat.Png);
                         break;
                 }
+                img1.Dispose();
             }
             catch (IOException)
             {
@@ -480,7 +492,7 @@ namespace Comparer
             Bitmap img = new Bitmap(_setc.imgheadwidth, _setc.imgheadheight);
             Graphics grap = Graphics.FromImage(img);
             SolidBrush brush = new SolidBrush(_setc.imgcolour);
-            grap.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, img.Width, img.Height));
+            grap.FillRectangle(Brushes.White, new Rectangle(0, 0, img.Width, img.Height));
             string text = ImagesForm.CheckVariables(_firstfile, _setc.imgshead);
             System.ComponentModel.TypeConverter tc = System.ComponentModel.TypeDescriptor.GetConverter(typeof(System.Drawing.FontStyle));
             // imgfontstyle holds FontStyle names such as "Bold, Italic", parsed by the enum's type
@@ -488,6 +500,9 @@ namespace Comparer
             FontStyle fs = (FontStyle)tc.ConvertFromString(_setc.imgfontstyle);
             Font font = new Font(new FontFamily(_setc.imgfontname), _setc.imgfontsize, fs);
             grap.DrawString(text, font, brush, new Point(0, 0));
+            font.Dispose();
+            brush.Dispose();
+            grap.Dispose();
             return img;
         }
         private Bitmap GenerateDoubleHeader()
@@ -495,12 +510,15 @@ namespace Comparer
             Bitmap img = new Bitmap(_setc.imgheadwidth, _setc.imgheadheight);
             Graphics grap = Graphics.FromImage(img);
             SolidBrush brush = new SolidBrush(_setc.imgcolour);
-            grap.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, img.Width, img.Height));
+            grap.FillRectangle(Brushes.White, new Rectangle(0, 0, img.Width, img.Height));
             string text = ImagesForm.CheckVariables(_firstfile, _secondfile, _setc.imgdhead);
             System.ComponentModel.TypeConverter tc = System.ComponentModel.TypeDescriptor.GetConverter(typeof(System.Drawing.FontStyle));
             FontStyle fs = (FontStyle)tc.ConvertFromString(_setc.imgfontstyle);
             Font font = new Font(new FontFamily(_setc.imgfontname), _setc.imgfontsize, fs);
             grap.DrawString(text, font, brush, new Point(0, 0));
+            font.Dispose();
+            brush.Dispose();
+            grap.Dispose();
             return img;
         }
         #endregion

@@ -151,14 +151,12 @@ namespace Comparer
 
         public event MyFieldsEventHandler UpdateFields
         {
-            // Each subscriber is wrapped in a new delegate. Remove builds another new wrapper,
-            // which does not equal the one that was added, so unsubscribing leaves the handler
-            // attached.
+            // The subscriber itself is stored, so removing an equal handler detaches it.
             add{
-                this.updateFields += new MyFieldsEventHandler(value.Invoke);
+                this.updateFields += value;
             }
             remove{
-                this.updateFields -= new MyFieldsEventHandler(value.Invoke);
+                this.updateFields -= value;
             }
         }
 

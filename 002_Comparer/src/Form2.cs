@@ -200,7 +200,6 @@ namespace Comparer
                     }
                     else
                     {
-                        inifile = startparams[2].ToString();
                         mode = StartMode.NONE;
                     }
                     break;
@@ -248,7 +247,6 @@ namespace Comparer
                     }
                     else
                     {
-                        inifile = startparams[2].ToString();
                         mode = StartMode.NONE;
                     }
                     break;
@@ -449,10 +447,9 @@ namespace Comparer
 
             GenerateSingleColumns();
             CreateGeneralInfo(filename);
-            // The extension keeps its dot, so "a.txt" gives ".txt". A name without a dot makes
-            // LastIndexOf return -1 and Remove throw.
+            // The extension keeps its dot, so "a.txt" gives ".txt". A name without one gives "".
             string ext = filename;
-            ext = ext.Remove(0, ext.LastIndexOf("."));
+            ext = Path.GetExtension(ext);
             setc.ReadPlugins(ext);
             CreatePluginsInfo(filename);
 
@@ -491,6 +488,9 @@ namespace Comparer
         /// <param name="e">Event parameters</param>
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Only the latest worker fills the grid, with the pictures of its own starter.
+            if (sender != bw || e.Error != null) return;
+            ThumbStarter ts = (ThumbStarter)e.Result;
             switch (mode)
             {
                 case StartMode.SINGLE:
@@ -556,15 +556,17 @@ namespace Comparer
         /// <param name="e">Event parameters</param>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
+            ThumbStarter starter = new ThumbStarter();
+            e.Result = starter;
             switch (mode)
             {
                 case StartMode.SINGLE:
-                    ts = new ThumbStarter();
-                    ts.StartProcedure(this.firstFile, this.detailsGrid.Columns[1].Width, setc.thumbsheight, lista);
+                    ts = starter;
+                    starter.StartProcedure(this.firstFile, this.detailsGrid.Columns[1].Width, setc.thumbsheight, lista);
                     break;
                 case StartMode.DOUBLE:
-                    ts = new ThumbStarter();
-                    ts.StartProcedures(this.firstFile, this.secondFile, this.detailsGrid.Columns[1].Width, this.detailsGrid.Columns[2].Width, setc.thumbsheight, lista, lista2);
+                    ts = starter;
+                    starter.StartProcedures(this.firstFile, this.secondFile, this.detailsGrid.Columns[1].Width, this.detailsGrid.Columns[2].Width, setc.thumbsheight, lista, lista2);
                     break;
             }
         }
@@ -585,9 +587,9 @@ namespace Comparer
             GenerateDoubleColumns();
             CreateGeneralInfo(filename1, filename2);
             string ext1 = filename1;
-            ext1 = ext1.Remove(0, ext1.LastIndexOf("."));
+            ext1 = Path.GetExtension(ext1);
             string ext2 = filename2;
-            ext2 = ext2.Remove(0, ext2.LastIndexOf("."));
+            ext2 = Path.GetExtension(ext2);
             // The plugin list is reset first so that ReadPlugins(ext1, ext2) starts from an empty
             // list; the single-file path does not reset it here.
             setc.plugins = new List<Plug>();
@@ -633,9 +635,9 @@ namespace Comparer
         {
             compareTSDB.DropDownItems.Clear();
             string ext1 = firstFile;
-            ext1 = ext1.Remove(0, ext1.LastIndexOf("."));
+            ext1 = Path.GetExtension(ext1);
             string ext2 = secondFile;
-            ext2 = ext2.Remove(0, ext2.LastIndexOf("."));
+            ext2 = Path.GetExtension(ext2);
             setc.ReadComparers(ext1, ext2);
             if (setc.comparers.Count > 0)
             {
@@ -672,8 +674,9 @@ namespace Comparer
             detailsGrid.BorderStyle = BorderStyle.FixedSingle;
             detailsGrid.Dock = DockStyle.Fill;
             detailsGrid.SpecialKeys = SourceGrid.GridSpecialKeys.Arrows | SourceGrid.GridSpecialKeys.Tab | SourceGrid.GridSpecialKeys.PageDownUp | SourceGrid.GridSpecialKeys.Enter | SourceGrid.GridSpecialKeys.Control | SourceGrid.GridSpecialKeys.Shift;
-            // The handlers are added again on every rebuild and never removed, so each rebuild
-            // adds another subscription to KeyPress and ColumnWidthChanged.
+            // The handlers are removed before they are added, so a rebuild keeps one subscription
+            // to KeyPress and ColumnWidthChanged.
+            detailsGrid.KeyPress -= new KeyPressEventHandler(General_KeyPress);
             detailsGrid.KeyPress += new KeyPressEventHandler(General_KeyPress);
             detailsGrid.ColumnsCount = 2;
             detailsGrid.FixedRows = 1;
@@ -724,6 +727,7 @@ namespace Comparer
             }
             #endregion
 
+            this.detailsGrid.Columns.ColumnWidthChanged -= new SourceGrid.ColumnInfoEventHandler(Columns_ColumnWidthChanged);
             this.detailsGrid.Columns.ColumnWidthChanged += new SourceGrid.ColumnInfoEventHandler(Columns_ColumnWidthChanged);
         }
 
@@ -736,6 +740,7 @@ namespace Comparer
             detailsGrid.BorderStyle = BorderStyle.FixedSingle;
             detailsGrid.Dock = DockStyle.Fill;
             detailsGrid.SpecialKeys = SourceGrid.GridSpecialKeys.Arrows | SourceGrid.GridSpecialKeys.Tab | SourceGrid.GridSpecialKeys.PageDownUp | SourceGrid.GridSpecialKeys.Enter | SourceGrid.GridSpecialKeys.Control | SourceGrid.GridSpecialKeys.Shift;
+            detailsGrid.KeyPress -= new KeyPressEventHandler(General_KeyPress);
             detailsGrid.KeyPress += new KeyPressEventHandler(General_KeyPress);
             detailsGrid.ColumnsCount = 3;
             detailsGrid.FixedRows = 1;
@@ -794,6 +799,7 @@ namespace Comparer
             }
             #endregion
 
+            this.detailsGrid.Columns.ColumnWidthChanged -= new SourceGrid.ColumnInfoEventHandler(Columns_ColumnWidthChanged);
             this.detailsGrid.Columns.ColumnWidthChanged += new SourceGrid.ColumnInfoEventHandler(Columns_ColumnWidthChanged);
         }
 

@@ -33,6 +33,9 @@ namespace Comparer
         [DllImport("shell32.dll")]
         public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public static System.Drawing.Bitmap ReturnIcon(string FileName)
         {
             var shinfo = new SHFILEINFO();
@@ -73,7 +76,11 @@ namespace Comparer
                     string.Format("File \"{0}\" doesn not exist!", FileName),e);
             }            
             
-            return iconGreen.ToBitmap();            
+            // The bitmap is a copy, so the shell's icon is destroyed.
+            Bitmap bitmap = iconGreen.ToBitmap();
+            iconGreen.Dispose();
+            DestroyIcon(shinfo.hIcon);
+            return bitmap;
         }
     }
 }

@@ -75,9 +75,11 @@ namespace Comparer
             SolidBrush sb=new SolidBrush(_imgcolour);
             // A new Bitmap starts transparent, so it is painted white before the caption is drawn.
             // Text longer than the bitmap is clipped.
-            gr.FillRectangle(new SolidBrush(Color.White),new Rectangle(0,0,img.Width,img.Height));
+            gr.FillRectangle(Brushes.White,new Rectangle(0,0,img.Width,img.Height));
             string text=CheckVariables(_firstfile,_imgsname);
             gr.DrawString(text, _imgfont, sb, new Point(0, 0));
+            sb.Dispose();
+            gr.Dispose();
             return img;
         }
 
@@ -86,9 +88,11 @@ namespace Comparer
             Bitmap img = new Bitmap(_imgwidth, _imgheight);
             Graphics gr = Graphics.FromImage(img);
             SolidBrush sb = new SolidBrush(_imgcolour);
-            gr.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, img.Width, img.Height));
+            gr.FillRectangle(Brushes.White, new Rectangle(0, 0, img.Width, img.Height));
             string text = CheckVariables(_firstfile, _secondfile, _imgdname);
             gr.DrawString(text, _imgfont, sb, new Point(0, 0));
+            sb.Dispose();
+            gr.Dispose();
             return img;
         }
 
@@ -259,7 +263,7 @@ namespace Comparer
                     foc = vars.Replace("%df(" + svar + ")", varres);
                     return foc;
                 }
-                return foc;
+                return vars;
             }
             return vars;
         }

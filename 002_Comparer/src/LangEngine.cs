@@ -244,9 +244,8 @@ namespace Comparer
 			//Language
 			_langdict.Add("LanguageName", ini.GetString("Language", "LanguageName", "default (English)"));
 			_langdict.Add("Author", ini.GetString("Language", "Author", "Sample Author"));
-			// The dictionary key is "Language" while the INI key read is "Version". Screens must
-			// ask for "Language" to get this value when a file is loaded.
-			_langdict.Add("Language", ini.GetString("Language", "Version", "1.0.6.0"));		
+			// Stored under "Version", the key of the built-in texts.
+			_langdict.Add("Version", ini.GetString("Language", "Version", "1.0.6.0"));		
 			//MainForm
 			_langdict.Add("TBCompare", ini.GetString("MainForm", "TBCompare", "&Compare"));
 			_langdict.Add("TBCompareTip", ini.GetString("MainForm", "TBCompareTip", "External tool compare"));

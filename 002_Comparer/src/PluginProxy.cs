@@ -228,7 +228,7 @@ namespace Comparer
                             // Only type codes 1 to 8 are kept, so "no more fields" (0) and full
                             // text (9) are left out. The result therefore numbers fields
                             // differently from the plug-in's own list.
-                            if (ii > -1 && ii < 9)
+                            if (ii > 0 && ii < 9)
                                 _tempS += _fieldsAll[i] + ";";
                         }//for
 

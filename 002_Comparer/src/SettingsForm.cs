@@ -1937,7 +1937,7 @@ namespace Comparer
                 path = ((Plug)pluginsLB.Items[pluginsLB.SelectedIndex])._path;
                 path = sc.PlugPathToPlugins( path );
                 path = sc.AppPathToExe( path );
-                openFD.InitialDirectory = path;
+                openFD.InitialDirectory = Path.GetDirectoryName( path );
             }
 
             if ( openFD.ShowDialog() == DialogResult.OK )
@@ -2016,7 +2016,7 @@ namespace Comparer
                 path = ((Comparer)comparersLB.Items[comparersLB.SelectedIndex])._path;
                 path = sc.PlugPathToPlugins( path );
                 path = sc.AppPathToExe( path );
-                openFD.InitialDirectory = path;
+                openFD.InitialDirectory = Path.GetDirectoryName( path );
             }
 
             if ( openFD.ShowDialog() == DialogResult.OK )
@@ -2167,12 +2167,12 @@ namespace Comparer
             Plug p;
             // The swap replaces list entries and changes the selection. edmode stops the boxes
             // from being written into the item that moved into the old slot.
-            edmode = true;
             int ind = pluginsLB.SelectedIndex;
 
             // Index 0 cannot move up. -1 (no selection) also fails this test.
             if ( ind > 0 )
             {
+                edmode = true;
                 p = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex - 1 ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex - 1 ] = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex ] = p;
@@ -2186,13 +2186,13 @@ namespace Comparer
         private void downBtn_Click(object sender, EventArgs e)
         {
             Plug p;
-            edmode = true;
             int ind = pluginsLB.SelectedIndex;
             
             // The last item cannot move down. With no selection, -1 passes this test, so moving
             // needs a selection.
             if ( ind < pluginsLB.Items.Count - 1 )
             {
+                edmode = true;
                 p = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex + 1 ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex + 1 ] = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex ] = p;
@@ -2475,9 +2475,11 @@ namespace Comparer
             Debug.WriteLine( "End saving general options" );
 
             Debug.WriteLine( "Start saving language options" );
-            // Assumes the combo has a LangElem selected. A null here throws before anything is
-            // saved.
-            sc.langfile = ((LangElem)langCB.SelectedItem)._file;
+            // With no LangElem selected, the language file stays as it was.
+            if ( langCB.SelectedItem is LangElem )
+            {
+                sc.langfile = ((LangElem)langCB.SelectedItem)._file;
+            }
 
             //Saving
             sc.SaveGeneral();
@@ -2577,7 +2579,7 @@ namespace Comparer
         {
             // Starts as "*", so a plugin that gives no detect string still matches everything.
             string ext = "*";
-            PluginProxy pp;
+            PluginProxy pp = null;
             char nul;
 
             try 
@@ -2617,6 +2619,10 @@ namespace Comparer
                 // "???" marks a plugin that could not be loaded. scanBtn_Click skips plugins with
                 // this marker.
                 ext = "???";
+                if ( pp != null )
+                {
+                    pp.Free();
+                }
             }
 
             // Fall back to "*" if the cleaned string ended up empty.
@@ -2701,7 +2707,7 @@ namespace Comparer
             // Unlike GetWDXExtensions, this starts empty and has no "*" fallback. Callers turn ""
             // into "*.*" themselves.
             string ext = "";
-            WLXPlugin wp;
+            WLXPlugin wp = null;
             char nul;
             try 
             {
@@ -2733,6 +2739,10 @@ namespace Comparer
             {
                 // "???" marks a load failure. Scanning skips plugins that return it.
                 ext = "???";
+                if ( wp != null )
+                {
+                    wp.Free();
+                }
             }
 
             return ext;
@@ -2790,7 +2800,7 @@ namespace Comparer
                 path = ((WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ])._path;
                 path = sc.PlugPathToPlugins( path );
                 path = sc.AppPathToExe( path );
-                openFD.InitialDirectory = path;
+                openFD.InitialDirectory = Path.GetDirectoryName( path );
             }
 
             if ( openFD.ShowDialog() == DialogResult.OK )
@@ -2936,11 +2946,11 @@ namespace Comparer
         {
             WLXPlug p;
             // Stops the swap's selection change from writing the boxes into the item that moved.
-            edmode = true;
             int ind = wlxpluginsLB.SelectedIndex;
 
             if ( ind > 0 )
             {
+                edmode = true;
                 p = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex - 1 ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex - 1 ] = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ] = p;
@@ -2954,12 +2964,12 @@ namespace Comparer
         private void downwlxBtn_Click(object sender, EventArgs e)
         {
             WLXPlug p;
-            edmode = true;
             int ind = wlxpluginsLB.SelectedIndex;
 
             // With no selection, -1 passes this test, so moving down needs an item selected.
             if ( ind < wlxpluginsLB.Items.Count - 1 )
             {
+                edmode = true;
                 p = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex + 1 ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex + 1 ] = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ] = p;
@@ -3054,11 +3064,11 @@ namespace Comparer
         {
             Comparer p;
             // Stops the swap from writing the boxes into the wrong comparer.
-            edmode = true;
             int ind = comparersLB.SelectedIndex;
 
             if ( ind > 0 )
             {
+                edmode = true;
                 p = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex - 1 ];
                 comparersLB.Items[ comparersLB.SelectedIndex - 1 ] = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex ];
                 comparersLB.Items[ comparersLB.SelectedIndex ] = p;
@@ -3072,12 +3082,12 @@ namespace Comparer
         private void downcompBtn_Click(object sender, EventArgs e)
         {
             Comparer p;
-            edmode = true;
             int ind = comparersLB.SelectedIndex;
 
             // With no selection, -1 passes this test, so a selection is needed.
             if ( ind < comparersLB.Items.Count - 1 )
             {
+                edmode = true;
                 p = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex + 1 ];
                 comparersLB.Items[ comparersLB.SelectedIndex + 1 ] = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex ];
                 comparersLB.Items[ comparersLB.SelectedIndex ] = p;
@@ -3267,7 +3277,8 @@ namespace Comparer
         private void ReloadLists( string newpath )
         {
             // The new folder is set on sc before the lists are rebuilt, which clears and refills
-            // them from sc.
+            // them from sc; sc first takes the lists as they stand, unsaved edits included.
+            ListsToSettings();
             sc.plugsdir = newpath;
             pluginsLB.Items.Clear();
             wlxpluginsLB.Items.Clear();
@@ -3275,6 +3286,46 @@ namespace Comparer
             RefreshList( 0 );
             RefreshWLXList( 0 );
             RefreshCompList( 0 );
+        }
+
+        /// <summary>
+        /// Puts the lists as they stand in the dialog into sc, with the boxes' edits of the
+        /// selected items and with full paths as sc holds them, so that lists rebuilt from sc keep
+        /// what the user has not saved yet.
+        /// </summary>
+        private void ListsToSettings()
+        {
+            if ( pluginsLB.SelectedIndex >= 0 )
+            {
+                ((Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ])._path = pluginTB.Text;
+                ((Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ])._exts = extensionsTB.Text;
+            }
+            if ( wlxpluginsLB.SelectedIndex >= 0 )
+            {
+                ((WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ])._path = wlxpluginTB.Text;
+                ((WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ])._exts = wlxextensionsTB.Text;
+            }
+            if ( comparersLB.SelectedIndex >= 0 )
+            {
+                ((Comparer)comparersLB.Items[ comparersLB.SelectedIndex ])._path = executableTB.Text;
+                ((Comparer)comparersLB.Items[ comparersLB.SelectedIndex ])._param = paramTB.Text;
+                ((Comparer)comparersLB.Items[ comparersLB.SelectedIndex ])._exts = compextensionsTB.Text;
+            }
+            sc.plugins = new List<Plug>();
+            foreach ( Plug p in pluginsLB.Items )
+            {
+                sc.plugins.Add( new Plug( sc.AppPathToExe( sc.PlugPathToPlugins( p._path ) ), p._exts, p._fields ) );
+            }
+            sc.wlxplugins = new List<WLXPlug>();
+            foreach ( WLXPlug p in wlxpluginsLB.Items )
+            {
+                sc.wlxplugins.Add( new WLXPlug( sc.AppPathToExe( sc.PlugPathToPlugins( p._path ) ), p._exts ) );
+            }
+            sc.comparers = new List<Comparer>();
+            foreach ( Comparer p in comparersLB.Items )
+            {
+                sc.comparers.Add( new Comparer( sc.AppPathToExe( sc.PlugPathToPlugins( p._path ) ), p._exts, p._param ) );
+            }
         }
 
         /// <summary>
@@ -3291,6 +3342,8 @@ namespace Comparer
 
             List<string> wdxlist = new List<string>();
             List<string> wlxlist = new List<string>();
+            // The lists are refilled from sc below, so sc first takes them as they stand.
+            ListsToSettings();
 
             // Searches sc.plugsdir and all its subfolders.
             SearchPlugins( sc.plugsdir, ref wdxlist, ref wlxlist );
@@ -3370,8 +3423,15 @@ namespace Comparer
 
                 foreach ( DirectoryInfo dir in DirFileInfo.GetDirectories() )
                 {
-                    // Recurses into every subfolder with no depth limit.
-                    SearchPlugins( dir.FullName, ref listwdx, ref listwlx );
+                    // Recurses into every subfolder with no depth limit. A subfolder that cannot
+                    // be read is passed over.
+                    try
+                    {
+                        SearchPlugins( dir.FullName, ref listwdx, ref listwlx );
+                    }
+                    catch ( UnauthorizedAccessException )
+                    {
+                    }
                 }
             }
         }

@@ -34,8 +34,7 @@ namespace Comparer
         }
         public void GiveThumb()
         {
-            Bitmap thumb = new Bitmap(_wid, _hei);
-            thumb = null;
+            Bitmap thumb = null;
 
             if(_wlxplugs.Count > 0)
             {
@@ -84,17 +83,17 @@ namespace Comparer
                         {
                             newImage = FixedSize(thumb, _wid, _hei);
                         }
+                        thumb.Dispose();
                         
                         //dispatched
                         OnUpdateLabel(_contid, (Bitmap)newImage, false);
                     }
                     else
                     {
-                        thumb = new Bitmap(32,32);
                         thumb = Iconizer.ReturnIcon(_name);
 
-                        Bitmap origbmp = new Bitmap(_wid, 32);
-                        origbmp=(Bitmap)(FixedSizeMin(thumb, _wid, 32));
+                        Bitmap origbmp=(Bitmap)(FixedSizeMin(thumb, _wid, 32));
+                        thumb.Dispose();
 
                         if (origbmp != null)
                         {
@@ -117,9 +116,10 @@ namespace Comparer
                 }
                 catch (Exception ex)
                 {
-                    // A failure here raises no update event, so subscribers get no result for this
-                    // file.
+                    // A failure here raises an update with no picture, so subscribers get a
+                    // result for this file.
                     MessageBox.Show(ex.ToString());
+                    OnUpdateLabel(_contid, null, false);
                 }
                 
                 

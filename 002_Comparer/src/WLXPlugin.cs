@@ -18,13 +18,16 @@ namespace Comparer
 
         #region delegate functions
         /// <summary>
-        /// This delegate has no calling-convention attribute, so it uses the platform default.
-        /// ListGetPreviewBitmap below is declared Cdecl.
+        /// This delegate has no calling-convention attribute, so it uses the platform default,
+        /// stdcall, as ListGetPreviewBitmap below does.
         /// </summary>
         private delegate void ListGetDetectString([MarshalAs(UnmanagedType.LPArray)] byte[] detstr, int maxlen);
 
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         private delegate IntPtr ListGetPreviewBitmap(string FileToLoad, int width, int height, char[] contentbuf, int contentbuflen);
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
 
         #region public properties and methods
@@ -77,7 +80,7 @@ namespace Comparer
         /// </summary>
         public System.Drawing.Bitmap GetPreview(string filetoload, int wid, int hei)
         {
-            System.Drawing.Bitmap bit = new System.Drawing.Bitmap(wid,hei);            
+            System.Drawing.Bitmap bit;
             if(pDll != IntPtr.Zero)
             {                
                 pAddressOfFunctionToCall = NativeMethods.GetProcAddress(pDll, "ListGetPreviewBitmap");
@@ -118,7 +121,10 @@ namespace Comparer
                                 System.Windows.Forms.MessageBox.Show("Can't read file!");
                             }
                         
-                        bit = System.Drawing.Bitmap.FromHbitmap(getprev(filetoload, wid, hei, content, fsize));
+                        // The plugin's bitmap is copied, then deleted.
+                        IntPtr hbitmap = getprev(filetoload, wid, hei, content, fsize);
+                        bit = System.Drawing.Bitmap.FromHbitmap(hbitmap);
+                        DeleteObject(hbitmap);
                         return bit;
                     }
                     catch(Exception)
@@ -146,9 +152,9 @@ namespace Comparer
                         detstr[0] = 0;
                         getstr(detstr, MAX_PATH);
 
-                        // GetString decodes all MAX_PATH bytes, so the result keeps the
-                        // terminating zero and everything after it.
-                        string detectstr = System.Text.Encoding.Default.GetString(detstr);                       
+                        // Only the bytes before the terminating zero are decoded.
+                        int detectlen = Array.IndexOf(detstr, (byte)0);
+                        string detectstr = System.Text.Encoding.Default.GetString(detstr, 0, detectlen < 0 ? MAX_PATH : detectlen);
                         return detectstr;
                 }
             }

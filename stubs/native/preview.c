@@ -14,6 +14,8 @@
 #define CHAR_WIDTH 3
 
 typedef int (*create_bitmap_t)(int width, int height, int stride, int format, unsigned char *scan0, void **bitmap);
+typedef int (*clone_image_t)(void *image, void **clone);
+typedef int (*dispose_image_t)(void *image);
 
 void ListGetDetectString(char *detect, int maxlen)
 {
@@ -35,8 +37,10 @@ void *ListGetPreviewBitmap(char *file, int width, int height, char *content, int
 {
     void *gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW);
     create_bitmap_t create;
+    clone_image_t clone;
+    dispose_image_t dispose;
     uint32_t *pixels;
-    void *bitmap = NULL;
+    void *bitmap = NULL, *copy = NULL;
     int line = 0, length = 0;
 
     (void)file;
@@ -44,9 +48,10 @@ void *ListGetPreviewBitmap(char *file, int width, int height, char *content, int
         return NULL;
     if (gdiplus == NULL)
         gdiplus = dlopen("libgdiplus.so", RTLD_NOW);
-    if (gdiplus == NULL || (create = (create_bitmap_t)dlsym(gdiplus, "GdipCreateBitmapFromScan0")) == NULL)
+    if (gdiplus == NULL || (create = (create_bitmap_t)dlsym(gdiplus, "GdipCreateBitmapFromScan0")) == NULL
+        || (clone = (clone_image_t)dlsym(gdiplus, "GdipCloneImage")) == NULL
+        || (dispose = (dispose_image_t)dlsym(gdiplus, "GdipDisposeImage")) == NULL)
         return NULL;
-    /* The pixels stay with the bitmap, which keeps using them. */
     pixels = malloc((size_t)width * height * 4);
     if (pixels == NULL)
         return NULL;
@@ -61,9 +66,12 @@ void *ListGetPreviewBitmap(char *file, int width, int height, char *content, int
     }
     if (length > 0)
         bar(pixels, width, height, line, length);
-    if (create(width, height, width * 4, PIXEL_FORMAT_32BPP_ARGB, (unsigned char *)pixels, &bitmap) != 0) {
-        free(pixels);
-        return NULL;
+    /* The handle handed out is a copy that owns its pixels, so DeleteObject releases all of it. */
+    if (create(width, height, width * 4, PIXEL_FORMAT_32BPP_ARGB, (unsigned char *)pixels, &bitmap) == 0) {
+        if (clone(bitmap, &copy) != 0)
+            copy = NULL;
+        dispose(bitmap);
     }
-    return bitmap;
+    free(pixels);
+    return copy;
 }
