@@ -143,10 +143,9 @@ namespace ComparerCmd
             else
             {
                 CreateGeneralInfo(filename);
-                string extension = filename;
                 // Keeps the dot, so "a.txt" gives ".txt", which ReadPlugins matches as "*.txt"; a
                 // name with no extension gives "", matched as "*".
-                extension = Path.GetExtension(extension);
+                string extension = Path.GetExtension(filename);
                 setc.ReadPlugins(extension);
                 if(scandirs)
                 {
@@ -188,33 +187,33 @@ namespace ComparerCmd
                 Assembly ad = Assembly.GetExecutingAssembly();
                 Console.WriteLine("ComparerCmd " + ad.GetName().Version.ToString());
                 Console.WriteLine("");
-                FileInfo a = new FileInfo(firstFile);
+                FileInfo info = new FileInfo(firstFile);
                 Console.WriteLine("========================================");
                 Console.WriteLine("General");
                 Console.WriteLine("========================================");
-                Console.WriteLine("Name:\t" + a.Name.ToString());
-                Console.WriteLine("Path:\t" + a.DirectoryName.ToString());
-                Console.WriteLine("Size:\t" + a.Length.ToString() + " b");
-                Console.WriteLine("Attributes:\t" + a.Attributes.ToString());
-                Console.WriteLine("Created:\t" + a.CreationTime.ToString());
-                Console.WriteLine("Last Access:\t" + a.LastAccessTime.ToString());
-                Console.WriteLine("Last Write:\t" + a.LastWriteTime.ToString());
+                Console.WriteLine("Name:\t" + info.Name);
+                Console.WriteLine("Path:\t" + info.DirectoryName);
+                Console.WriteLine("Size:\t" + info.Length.ToString() + " b");
+                Console.WriteLine("Attributes:\t" + info.Attributes.ToString());
+                Console.WriteLine("Created:\t" + info.CreationTime.ToString());
+                Console.WriteLine("Last Access:\t" + info.LastAccessTime.ToString());
+                Console.WriteLine("Last Write:\t" + info.LastWriteTime.ToString());
                 Console.WriteLine("========================================");
                 Console.WriteLine("");
             }
             else
             {
-                FileInfo a = new FileInfo(firstFile);
+                FileInfo info = new FileInfo(firstFile);
                 Assembly ad = Assembly.GetExecutingAssembly();
 
                 twhtml.WriteLine("<tr>\r\n<th colspan=\"2\">General</th>\r\n</tr>");
-                twhtml.WriteLine("<tr><td>Name</td><td>" + HtmlText(a.Name.ToString()) + "</td></tr>");
-                twhtml.WriteLine("<tr><td>Path</td><td>" + HtmlText(a.DirectoryName.ToString()) + "</td></tr>");
-                twhtml.WriteLine("<tr><td>Size</td><td>" + a.Length.ToString() + "b</td></tr>");
-                twhtml.WriteLine("<tr><td>Attributes</td><td>" + a.Attributes.ToString() + "</td></tr>");
-                twhtml.WriteLine("<tr><td>Created</td><td>" + a.CreationTime.ToString() + "</td></tr>");
-                twhtml.WriteLine("<tr><td>Last Access</td><td>" + a.LastAccessTime.ToString() + "</td></tr>");
-                twhtml.WriteLine("<tr><td>Last Write</td><td>" + a.LastWriteTime.ToString() + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Name</td><td>" + HtmlText(info.Name) + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Path</td><td>" + HtmlText(info.DirectoryName) + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Size</td><td>" + info.Length.ToString() + "b</td></tr>");
+                twhtml.WriteLine("<tr><td>Attributes</td><td>" + info.Attributes.ToString() + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Created</td><td>" + info.CreationTime.ToString() + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Last Access</td><td>" + info.LastAccessTime.ToString() + "</td></tr>");
+                twhtml.WriteLine("<tr><td>Last Write</td><td>" + info.LastWriteTime.ToString() + "</td></tr>");
             }  
         }
 
@@ -235,27 +234,26 @@ namespace ComparerCmd
 
                 for(int i = 0; i < setc.plugins.Count; i++)
                 {
-                    string a = "";
-                    string b;
-                    b = "*";
+                    string value = "";
+                    string filter;
 
                     List<FieldInfo> list = new List<FieldInfo>();
                     // The field list comes from the proxy as one ';'-separated string; each entry
                     // is both the field name shown and the key passed back to GetValueStr.
-                    string[] work = wdxproxy.GetFields(i).Split(';');
-                    for(int j = 0; j < work.Length; j++)
+                    string[] fields = wdxproxy.GetFields(i).Split(';');
+                    for(int j = 0; j < fields.Length; j++)
                     {
-                        b = setc.plugins[i]._fields;
+                        filter = setc.plugins[i]._fields;
                         // The field filter holds field indexes wrapped in semicolons, e.g. ";0;2;"
                         // picks fields 0 and 2; any '*' anywhere selects all fields.
-                        if(b.Contains("*") || b.Contains(";" + j.ToString() + ";"))
+                        if(filter.Contains("*") || filter.Contains(";" + j.ToString() + ";"))
                         {
-                            a = wdxproxy.GetValueStr(work[j],firstFile,i);
+                            value = wdxproxy.GetValueStr(fields[j],firstFile,i);
                             // Plugin values come back padded with NUL characters; they are trimmed
                             // so an all-NUL value counts as empty and is dropped.
-                            a = a.TrimEnd(Convert.ToChar(0));
-                            if(!a.Equals(""))
-                                list.Add(new FieldInfo(work[j],a));
+                            value = value.TrimEnd(Convert.ToChar(0));
+                            if(!value.Equals(""))
+                                list.Add(new FieldInfo(fields[j],value));
                         }
                     }
 
