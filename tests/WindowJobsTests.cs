@@ -22,7 +22,7 @@ namespace Comparer.Tests
 
         private static void Drop(Form2 form, int x, params string[] files)
         {
-            Handle(form, "grid1_DragDrop", GridOf(form), new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, x, 0, DragDropEffects.All, DragDropEffects.All));
+            Handle(form, "detailsGrid_DragDrop", GridOf(form), new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, x, 0, DragDropEffects.All, DragDropEffects.All));
         }
 
         [Fact]

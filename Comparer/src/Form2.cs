@@ -155,7 +155,7 @@ namespace Comparer
                         // "-C" with no file after it only changes the config; firstFile and
                         // secondFile stay empty.
                         mode = StartMode.NONE;
-                        inifile = startparams[2].ToString();
+                        inifile = startparams[2];
                     }
                     else
                     {
@@ -191,7 +191,7 @@ namespace Comparer
                 case 4:
                     if (startparams[1].ToUpper().Equals("-C"))
                     {
-                        inifile = startparams[2].ToString();
+                        inifile = startparams[2];
                         firstFile = startparams[3];
                         // mode was never set before this point in this branch, so both outcomes
                         // assign it explicitly.
@@ -208,7 +208,7 @@ namespace Comparer
                 case 5:
                     if (startparams[1].ToUpper().Equals("-C"))
                     {
-                        inifile = startparams[2].ToString();
+                        inifile = startparams[2];
                         if (startparams[3].ToUpper().Equals("-L"))
                         {
                             mode = StartMode.LIST;
@@ -357,8 +357,8 @@ namespace Comparer
                     // same route through case 2 without trimming.
                     if (tmpfiles.Count > 2)
                     {
-                        string tmpfirst = tmpfiles[0].ToString();
-                        string tmpsecond = tmpfiles[1].ToString();
+                        string tmpfirst = tmpfiles[0];
+                        string tmpsecond = tmpfiles[1];
 
                         tmpfiles = new List<string>();
 
@@ -369,7 +369,7 @@ namespace Comparer
                     {
                         case 1:
                             mode = StartMode.SINGLE;
-                            firstFile = tmpfiles[0].ToString();
+                            firstFile = tmpfiles[0];
                             GetSingleFileInfo(firstFile);
                             compareTSDB.Enabled = false;
                             exportTSDB.Enabled = true;
@@ -379,8 +379,8 @@ namespace Comparer
                             break;
                         case 2:
                             mode = StartMode.DOUBLE;
-                            firstFile = tmpfiles[0].ToString();
-                            secondFile = tmpfiles[1].ToString();
+                            firstFile = tmpfiles[0];
+                            secondFile = tmpfiles[1];
                             GetDoubleFilesInfo(firstFile, secondFile);
                             GenerateCustomCompareMenu();
                             exportTSDB.Enabled = true;
@@ -448,8 +448,7 @@ namespace Comparer
             GenerateSingleColumns();
             CreateGeneralInfo(filename);
             // The extension keeps its dot, so "a.txt" gives ".txt". A name without one gives "".
-            string ext = filename;
-            ext = Path.GetExtension(ext);
+            string ext = Path.GetExtension(filename);
             setc.ReadPlugins(ext);
             CreatePluginsInfo(filename);
 
@@ -586,10 +585,8 @@ namespace Comparer
 
             GenerateDoubleColumns();
             CreateGeneralInfo(filename1, filename2);
-            string ext1 = filename1;
-            ext1 = Path.GetExtension(ext1);
-            string ext2 = filename2;
-            ext2 = Path.GetExtension(ext2);
+            string ext1 = Path.GetExtension(filename1);
+            string ext2 = Path.GetExtension(filename2);
             // The plugin list is reset first so that ReadPlugins(ext1, ext2) starts from an empty
             // list; the single-file path does not reset it here.
             setc.plugins = new List<Plug>();
@@ -634,10 +631,8 @@ namespace Comparer
         private void GenerateCustomCompareMenu()
         {
             compareTSDB.DropDownItems.Clear();
-            string ext1 = firstFile;
-            ext1 = Path.GetExtension(ext1);
-            string ext2 = secondFile;
-            ext2 = Path.GetExtension(ext2);
+            string ext1 = Path.GetExtension(firstFile);
+            string ext2 = Path.GetExtension(secondFile);
             setc.ReadComparers(ext1, ext2);
             if (setc.comparers.Count > 0)
             {
@@ -866,12 +861,12 @@ namespace Comparer
 
             detailsGrid.Rows.Insert(ind);
             detailsGrid[ind, 0] = new SourceGrid.Cells.Cell(setc.GetLangText("RowName"));
-            detailsGrid[ind, 1] = new SourceGrid.Cells.Cell(info1.Name.ToString());
+            detailsGrid[ind, 1] = new SourceGrid.Cells.Cell(info1.Name);
             ind++;
 
             detailsGrid.Rows.Insert(ind);
             detailsGrid[ind, 0] = new SourceGrid.Cells.Cell(setc.GetLangText("RowPath"));
-            detailsGrid[ind, 1] = new SourceGrid.Cells.Cell(info1.DirectoryName.ToString());
+            detailsGrid[ind, 1] = new SourceGrid.Cells.Cell(info1.DirectoryName);
             ind++;
 
             detailsGrid.Rows.Insert(ind);
@@ -922,8 +917,8 @@ namespace Comparer
             string tmp1 = "";
             string tmp2 = "";
 
-            tmp1 = info1.Name.ToString();
-            tmp2 = info2.Name.ToString();
+            tmp1 = info1.Name;
+            tmp2 = info2.Name;
 
             detailsGrid.Rows.Insert(ind);
             detailsGrid[ind, 0] = new SourceGrid.Cells.Cell(setc.GetLangText("RowName"));
@@ -940,8 +935,8 @@ namespace Comparer
             }
             ind++;
 
-            tmp1 = info1.DirectoryName.ToString();
-            tmp2 = info2.DirectoryName.ToString();
+            tmp1 = info1.DirectoryName;
+            tmp2 = info2.DirectoryName;
             // The empty branch skips a row whose values are equal when only differences are
             // wanted. ind does not advance, so the next row takes its place.
             if (tmp1.Equals(tmp2) && setc.showdifferent)
@@ -1203,8 +1198,8 @@ namespace Comparer
                     string val1 = "";
                     string val2 = "";
                     string pl_fields = "";
-                    List<string> aaa = new List<string>();
-                    List<string> bbb = new List<string>();
+                    List<string> values1 = new List<string>();
+                    List<string> values2 = new List<string>();
                     List<string> names = new List<string>();
 
                     pl_fields = setc.plugins[i]._fields;
@@ -1214,7 +1209,7 @@ namespace Comparer
                         {
                             val1 = plugproxy.GetValueStr(fields[j], firstFile, i);
                             val1 = val1.TrimEnd(Convert.ToChar(0));
-                            aaa.Add(val1);
+                            values1.Add(val1);
                             names.Add(fields[j]);
                         }
                     }
@@ -1224,35 +1219,35 @@ namespace Comparer
                         {
                             val2 = plugproxy.GetValueStr(fields[j], secondFile, i);
                             val2 = val2.TrimEnd(Convert.ToChar(0));
-                            bbb.Add(val2);
+                            values2.Add(val2);
                         }
                     }
 
                     // Rows that match are dropped when showdifferent is on. When it is off, a
                     // matching empty pair is kept only if showempty is set. Rows that differ are
                     // always kept.
-                    for (int j = 0; j < aaa.Count; j++)
+                    for (int j = 0; j < values1.Count; j++)
                     {
-                        if (aaa[j].Equals(bbb[j]))
+                        if (values1[j].Equals(values2[j]))
                         {
                             if (!setc.showdifferent)
                             {
-                                if (aaa[j].Equals(""))
+                                if (values1[j].Equals(""))
                                 {
                                     if (setc.showempty)
                                     {
-                                        spisek.Add(new ValuesElem(names[j], aaa[j], bbb[j]));
+                                        spisek.Add(new ValuesElem(names[j], values1[j], values2[j]));
                                     }
                                 }
                                 else
                                 {
-                                    spisek.Add(new ValuesElem(names[j], aaa[j], bbb[j]));
+                                    spisek.Add(new ValuesElem(names[j], values1[j], values2[j]));
                                 }
                             }
                         }
                         else
                         {
-                            spisek.Add(new ValuesElem(names[j], aaa[j], bbb[j]));
+                            spisek.Add(new ValuesElem(names[j], values1[j], values2[j]));
                         }
                     }
 
@@ -1261,8 +1256,8 @@ namespace Comparer
                         SourceGrid.Cells.Views.Cell header = new SourceGrid.Cells.Views.Cell();
                         header.Font = new Font(this.Font.FontFamily, this.Font.Size, FontStyle.Bold);
 
-                        SourceGrid.Cells.Views.Cell redviev = new SourceGrid.Cells.Views.Cell();
-                        redviev.ForeColor = Color.Red;
+                        SourceGrid.Cells.Views.Cell redView = new SourceGrid.Cells.Views.Cell();
+                        redView.ForeColor = Color.Red;
 
                         detailsGrid.Rows.Insert(ind);
                         detailsGrid[ind, 0] = new SourceGrid.Cells.Cell(setc.plugins[i]._name);
@@ -1280,8 +1275,8 @@ namespace Comparer
                             // plugin.
                             if (!setc.showdifferent && !spisek[j].Value1.Equals(spisek[j].Value2))
                             {
-                                detailsGrid[ind, 1].View = redviev;
-                                detailsGrid[ind, 2].View = redviev;
+                                detailsGrid[ind, 1].View = redView;
+                                detailsGrid[ind, 2].View = redView;
                             }
                             ind++;
                         }
@@ -1323,7 +1318,7 @@ namespace Comparer
         /// </summary>
         /// <param name="sender">Sender of events</param>
         /// <param name="e">Event parameters</param>
-        private void grid1_DragEnter(object sender, DragEventArgs e)
+        private void detailsGrid_DragEnter(object sender, DragEventArgs e)
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop, false) == true)
             {
@@ -1344,7 +1339,7 @@ namespace Comparer
         /// </summary>
         /// <param name="sender">Sender of events</param>
         /// <param name="e">Event parameters</param>
-        private void grid1_DragDrop(object sender, DragEventArgs e)
+        private void detailsGrid_DragDrop(object sender, DragEventArgs e)
         {
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             #region Stick mode
@@ -1969,10 +1964,10 @@ namespace Comparer
         /// </summary>
         private void CheckWrapping()
         {
-            int toind = 1;
+            int firstrow = 1;
             if (setc.showthumbs)
             {
-                toind = 2;
+                firstrow = 2;
             }
 
             if (setc.wordwrap)
@@ -1980,7 +1975,7 @@ namespace Comparer
                 this.detailsGrid.AutoStretchRowsToFitHeight = true;
                 SourceGrid.Cells.Views.Cell wrap = new SourceGrid.Cells.Views.Cell();
                 wrap.WordWrap = true;
-                for (int i = toind; i < this.detailsGrid.RowsCount; i++)
+                for (int i = firstrow; i < this.detailsGrid.RowsCount; i++)
                 {
                     for (int j = 0; j < this.detailsGrid.Columns.Count; j++)
                     {
@@ -2009,10 +2004,10 @@ namespace Comparer
         /// <param name="colind">Index of column</param>
         private void CheckWrapping(int colind)
         {
-            int toind = 1;
+            int firstrow = 1;
             if (setc.showthumbs)
             {
-                toind = 2;
+                firstrow = 2;
             }
 
             if (setc.wordwrap)
@@ -2020,7 +2015,7 @@ namespace Comparer
                 this.detailsGrid.AutoStretchRowsToFitHeight = true;
                 SourceGrid.Cells.Views.Cell wrap = new SourceGrid.Cells.Views.Cell();
                 wrap.WordWrap = true;
-                for (int i = toind; i < this.detailsGrid.RowsCount; i++)
+                for (int i = firstrow; i < this.detailsGrid.RowsCount; i++)
                 {
                     if (this.detailsGrid[i, colind].View != null)
                     {
@@ -2200,7 +2195,7 @@ namespace Comparer
                 tmpmsg = tmpmsg.Replace("\\n", "\r\n");
                 MessageBox.Show(tmpmsg, tmptit, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                this.inifile = inf.Path.ToString();
+                this.inifile = inf.Path;
                 this.RefreshForm(this);
                 CheckCustomInis();
                 FillInisCombo();
@@ -2231,14 +2226,14 @@ namespace Comparer
             {
                 return false;
             }
-            string year = "";
+            string itemname = "";
             for (int i = 0; i < custominisCB.Items.Count; i++)
             {
                 SettElem tmp = (SettElem)custominisCB.Items[i];
 
-                year = tmp._name;
+                itemname = tmp._name;
 
-                if (tmpname.Equals(year)) return false;
+                if (tmpname.Equals(itemname)) return false;
             }
 
             return true;
@@ -2377,8 +2372,8 @@ namespace Comparer
             this.detailsGrid.TabIndex = 0;
             this.detailsGrid.TabStop = true;
             this.detailsGrid.ToolTipText = "";
-            this.detailsGrid.DragDrop += new System.Windows.Forms.DragEventHandler(this.grid1_DragDrop);
-            this.detailsGrid.DragEnter += new System.Windows.Forms.DragEventHandler(this.grid1_DragEnter);
+            this.detailsGrid.DragDrop += new System.Windows.Forms.DragEventHandler(this.detailsGrid_DragDrop);
+            this.detailsGrid.DragEnter += new System.Windows.Forms.DragEventHandler(this.detailsGrid_DragEnter);
             // 
             // exportSFD
             // 
