@@ -385,7 +385,7 @@ namespace Comparer
                 // Renders the complete grid range into one bitmap. The optional header is stacked
                 // above it.
                 SourceGrid.Exporter.Image img = new SourceGrid.Exporter.Image();
-                Bitmap img1 = (Bitmap)img.Export((GridVirtual)_tabela, ((GridVirtual)_tabela).CompleteRange);
+                Bitmap img1 = (Bitmap)img.Export(_tabela, _tabela.CompleteRange);
                 _firstfile = firstfile;
                 if (_setc.imgshowhead)
                 {
@@ -439,7 +439,7 @@ namespace Comparer
             try
             {
                 SourceGrid.Exporter.Image img = new SourceGrid.Exporter.Image();
-                Bitmap img1 = (Bitmap)img.Export((GridVirtual)_tabela, ((GridVirtual)_tabela).CompleteRange);
+                Bitmap img1 = (Bitmap)img.Export(_tabela, _tabela.CompleteRange);
                 _firstfile = firstfile;
                 _secondfile= secondfile;
                 if (_setc.imgshowhead)

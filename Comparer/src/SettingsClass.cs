@@ -146,7 +146,7 @@ namespace Comparer
                 // non-numeric or out-of-range part makes int.Parse or FromArgb throw.
                 if (strs.Length == 3)
                 {
-                    this.imgcolour = System.Drawing.Color.FromArgb(int.Parse(strs[0]), int.Parse(strs[1]), int.Parse(strs[2])); ;
+                    this.imgcolour = System.Drawing.Color.FromArgb(int.Parse(strs[0]), int.Parse(strs[1]), int.Parse(strs[2]));
                 }
                 else this.imgcolour = System.Drawing.Color.Black;
                 this.runassapp = Int32ToBoolean(inifile.GetInt32("Export", "RunAssocApp", 0));
@@ -234,8 +234,6 @@ namespace Comparer
         // Обновление списка плагинов
         public void ReadAllPlugins()
         {
-            // The list is created twice; the second assignment is the one filled below.
-            this.plugins = new List<Plug>();
             int count = inifile.GetInt32("Plugins", "PluginsCount", 0);
             this.plugins = new List<Plug>();
             if (count > 0)
@@ -262,7 +260,6 @@ namespace Comparer
         // Для WLX
         public void ReadAllWLXPlugins()
         {
-            this.wlxplugins = new List<WLXPlug>();
             int count = inifile.GetInt32("WLXPlugins", "PluginsCount", 0);
             this.wlxplugins = new List<WLXPlug>();
             // The key-count check needs exactly a PluginsCount key plus Path and Extensions per
@@ -288,7 +285,6 @@ namespace Comparer
         // Обновление списка сравнений
         public void ReadAllComparers()
         {
-            this.comparers = new List<Comparer>();
             int count = inifile.GetInt32("Comparers", "CompCount", 0);
             this.comparers = new List<Comparer>();
             // Each comparer entry has Path, Extensions and Params, plus the CompCount key, so
@@ -411,7 +407,7 @@ namespace Comparer
                     {
                         for (int i2 = 0; i2 < p2.Count; i2++)
                         {
-                            if (p1[i1]._path.ToString().Equals(p2[i2]._path.ToString()))
+                            if (p1[i1]._path.Equals(p2[i2]._path))
                             {
                                 plugins.Add(new Plug(p1[i1]._path, p1[i1]._exts, p1[i1]._fields));
                                 break;
@@ -457,7 +453,7 @@ namespace Comparer
                     {
                         for (int i2 = 0; i2 < p2.Count; i2++)
                         {
-                            if (p1[i1]._path.ToString().Equals(p2[i2]._path.ToString()))
+                            if (p1[i1]._path.Equals(p2[i2]._path))
                             {
                                 wlxplugins.Add(new WLXPlug(p1[i1]._path, p1[i1]._exts));
                                 break;
@@ -506,7 +502,7 @@ namespace Comparer
                     {
                         for (int i2 = 0; i2 < p2.Count; i2++)
                         {
-                            if (p1[i1]._path.ToString().Equals(p2[i2]._path.ToString()))
+                            if (p1[i1]._path.Equals(p2[i2]._path))
                             {
                                 comparers.Add(new Comparer(p1[i1]._path, p1[i1]._exts, p1[i1]._param));
                                 break;
@@ -605,12 +601,12 @@ namespace Comparer
             // Параметры интерфейса
             if (ininame.Equals("default"))
             {
-                string superpath = Application.ExecutablePath;
-                superpath = superpath.Substring(0, superpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
-                superpath = superpath + "langs\\" + langfile;
-                LangEngine superEngine = new LangEngine();
-                superEngine.LoadLanguage(superpath);
-                ininame = superEngine.GetLangString("DefaultName");
+                string langpath = Application.ExecutablePath;
+                langpath = langpath.Substring(0, langpath.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+                langpath = langpath + "langs\\" + langfile;
+                LangEngine langEngine = new LangEngine();
+                langEngine.LoadLanguage(langpath);
+                ininame = langEngine.GetLangString("DefaultName");
             }
             this.inifile.WriteValue("General", "IniName", ininame);
             if (rememberlastini)
