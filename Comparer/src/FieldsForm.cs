@@ -12,7 +12,7 @@ namespace Comparer
         private Plug _plug;
         private event MyFieldsEventHandler updateFields;
         private PluginProxy _pluginproxy;
-        private int _indeks;
+        private int _index;
         private SettingsClass _sc;
 
         protected override void Dispose(bool disposing)//usuwanie komponentów
@@ -106,14 +106,14 @@ namespace Comparer
         private System.Windows.Forms.CheckedListBox fieldsCLB;
         private System.ComponentModel.IContainer components = null;
 
-        public FieldsForm(Plug plugf, int indeks, Size sajz, SettingsClass sc)
+        public FieldsForm(Plug plugf, int index, Size size, SettingsClass sc)
         {
             InitializeComponent();
 
             _plug = plugf;
-            _indeks = indeks;
-            this.Width = sajz.Width;
-            this.Height = sajz.Height;
+            _index = index;
+            this.Width = size.Width;
+            this.Height = size.Height;
             _sc = sc;
         }//Konstr
 
@@ -160,14 +160,14 @@ namespace Comparer
             }
         }
 
-        protected void OnUpdateFields(string fstr, int indeks, Size sajz)
+        protected void OnUpdateFields(string fstr, int index, Size size)
         {
             if (!(this.updateFields == null))
             {
-                // The size passed to subscribers is always the current window size; the sajz
+                // The size passed to subscribers is always the current window size; the size
                 // argument is ignored. The caller can then reopen the dialog at the size the user
                 // left it.
-                this.updateFields(this, fstr, indeks, new Size(this.Width, this.Height));
+                this.updateFields(this, fstr, index, new Size(this.Width, this.Height));
             }
         }
 
@@ -179,24 +179,24 @@ namespace Comparer
 
         private void okBtn_Click(object sender, EventArgs e)
         {
-            int _zliczajka = 0;
-            string _res = ";";
+            int count = 0;
+            string result = ";";
             for (int i = 0; i < fieldsCLB.Items.Count; i++)
             {
                 if (fieldsCLB.GetItemChecked(i))
                 {
-                    _res += i.ToString() + ";";
-                    _zliczajka++;
+                    result += i.ToString() + ";";
+                    count++;
                 }
             }
             // When every item is checked, "*" is stored instead of the index list, so fields the
             // plug-in adds later are also shown. An empty list also gives "*", because 0 equals 0.
-            if (_zliczajka == fieldsCLB.Items.Count)
-                _res = "*";
+            if (count == fieldsCLB.Items.Count)
+                result = "*";
 
-            Size _sajz = new Size(this.Width, this.Height);
+            Size size = new Size(this.Width, this.Height);
 
-            OnUpdateFields(_res, _indeks, _sajz);
+            OnUpdateFields(result, _index, size);
             this.Close();
         }//okBtn_Click
 

@@ -985,7 +985,7 @@ namespace Comparer
         	this.removecompBtn.TabIndex = 13;
         	this.removecompBtn.Text = "-";
         	this.removecompBtn.UseVisualStyleBackColor = true;
-        	this.removecompBtn.Click += new System.EventHandler(this.button8_Click);
+        	this.removecompBtn.Click += new System.EventHandler(this.removecompBtn_Click);
         	// 
         	// addcompBtn
         	// 
@@ -996,7 +996,7 @@ namespace Comparer
         	this.addcompBtn.TabIndex = 12;
         	this.addcompBtn.Text = "+";
         	this.addcompBtn.UseVisualStyleBackColor = true;
-        	this.addcompBtn.Click += new System.EventHandler(this.button9_Click);
+        	this.addcompBtn.Click += new System.EventHandler(this.addcompBtn_Click);
         	// 
         	// comparersLB
         	// 
@@ -1803,7 +1803,7 @@ namespace Comparer
             // value outside them throws here.
             imgheightNUD.Value = sc.imgheadheight;
             imgwidthNUD.Value = sc.imgheadwidth;
-            imagefontLabel.Text = sc.imgfontname.ToString() + ", " +
+            imagefontLabel.Text = sc.imgfontname + ", " +
                 sc.imgfontstyle + ", " + sc.imgfontsize;
             imgcolourCD.Color = sc.imgcolour;
             imagecolourLabel.Text = "RGB ( " + imgcolourCD.Color.R.ToString() +
@@ -1944,7 +1944,7 @@ namespace Comparer
             {
                 try
                 {
-                    fi = new FileInfo( openFD.FileName.ToString() );
+                    fi = new FileInfo( openFD.FileName );
                     if ( fi.Extension.ToUpper().Equals(".WDX") == true )
                     {
                         // A selected item is needed from here on. With none, SelectedIndex is -1,
@@ -2021,7 +2021,7 @@ namespace Comparer
 
             if ( openFD.ShowDialog() == DialogResult.OK )
             {
-                fi = new FileInfo( openFD.FileName.ToString() );
+                fi = new FileInfo( openFD.FileName );
                 try
                 {
                     // Any other extension is ignored without a message. An empty list makes the
@@ -2086,12 +2086,12 @@ namespace Comparer
             {
                 try
                 {
-                    fi = new FileInfo( openFD.FileName.ToString() );
+                    fi = new FileInfo( openFD.FileName );
                     if ( fi.Extension.ToUpper().Equals(".WDX") == true )
                     {
                         // The plugin is loaded here to ask which extensions it supports.
                         // GetWDXExtensions returns "???" if that fails.
-                        ext = GetWDXExtensions( openFD.FileName.ToString() );
+                        ext = GetWDXExtensions( openFD.FileName );
                         f = fi.FullName;
 
                         // A plugin that reports nothing gets "*.*", so it applies to every file.
@@ -2174,7 +2174,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex - 1 ];
-                pluginsLB.Items[ pluginsLB.SelectedIndex - 1 ] = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ];
+                pluginsLB.Items[ pluginsLB.SelectedIndex - 1 ] = pluginsLB.Items[ pluginsLB.SelectedIndex ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex ] = p;
                 pluginsLB.SelectedIndex = ind - 1;
             }
@@ -2194,7 +2194,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex + 1 ];
-                pluginsLB.Items[ pluginsLB.SelectedIndex + 1 ] = (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ];
+                pluginsLB.Items[ pluginsLB.SelectedIndex + 1 ] = pluginsLB.Items[ pluginsLB.SelectedIndex ];
                 pluginsLB.Items[ pluginsLB.SelectedIndex ] = p;
                 pluginsLB.SelectedIndex = ind + 1;
             }
@@ -2460,7 +2460,7 @@ namespace Comparer
                 sc.imgheadheight = (int)imgheightNUD.Value;
                 sc.imgheadwidth = (int)imgwidthNUD.Value;
                 
-                sc.imgfontname = imagefontFontD.Font.Name.ToString();
+                sc.imgfontname = imagefontFontD.Font.Name;
                 // The size is cut down to a whole number. For example, 9.75 pt is saved as 9.
                 sc.imgfontsize = (int)imagefontFontD.Font.Size;
                 sc.imgfontstyle = imagefontFontD.Font.Style.ToString();
@@ -2805,7 +2805,7 @@ namespace Comparer
 
             if ( openFD.ShowDialog() == DialogResult.OK )
             {
-                fi = new FileInfo( openFD.FileName.ToString() );
+                fi = new FileInfo( openFD.FileName );
                 try
                 {
                     if ( fi.Extension.ToUpper().Equals( ".WLX" ) == true )
@@ -2870,10 +2870,10 @@ namespace Comparer
             {
                 try
                 {
-                    fi = new FileInfo( openFD.FileName.ToString() );
+                    fi = new FileInfo( openFD.FileName );
                     if ( fi.Extension.ToUpper().Equals( ".WLX" ) == true )
                     {
-                        ext = GetWLXExtensions( openFD.FileName.ToString() );
+                        ext = GetWLXExtensions( openFD.FileName );
                         f = fi.FullName;
                         // The converted path in f is not used. The item stores fi.FullName.
                         f = sc.PluginsToPlugPath( f );
@@ -2952,7 +2952,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex - 1 ];
-                wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex - 1 ] = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
+                wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex - 1 ] = wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ] = p;
                 wlxpluginsLB.SelectedIndex = ind - 1;
             }
@@ -2971,7 +2971,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex + 1 ];
-                wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex + 1 ] = (WLXPlug)wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
+                wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex + 1 ] = wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ];
                 wlxpluginsLB.Items[ wlxpluginsLB.SelectedIndex ] = p;
                 wlxpluginsLB.SelectedIndex = ind + 1;
             }
@@ -2980,7 +2980,7 @@ namespace Comparer
         /// <summary>
         /// Dodaje nowy komparator - wybór pliku wykonywalnego
         /// </summary>
-        private void button9_Click(object sender, EventArgs e)
+        private void addcompBtn_Click(object sender, EventArgs e)
         {
             FileInfo fi;
             string pth;
@@ -2994,7 +2994,7 @@ namespace Comparer
             {
                 try
                 {
-                    fi = new FileInfo( openFD.FileName.ToString() );
+                    fi = new FileInfo( openFD.FileName );
                     if ( fi.Extension.ToUpper().Equals( ".EXE" ) == true )
                     {
                         pth = fi.FullName;
@@ -3016,7 +3016,7 @@ namespace Comparer
         /// <summary>
         /// Usuwa komparator
         /// </summary>
-        private void button8_Click(object sender, EventArgs e)
+        private void removecompBtn_Click(object sender, EventArgs e)
         {
             int ind = comparersLB.SelectedIndex;
             // Skip the write-back in comparersLB_SelectedIndexChanged while the list shifts.
@@ -3070,7 +3070,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex - 1 ];
-                comparersLB.Items[ comparersLB.SelectedIndex - 1 ] = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex ];
+                comparersLB.Items[ comparersLB.SelectedIndex - 1 ] = comparersLB.Items[ comparersLB.SelectedIndex ];
                 comparersLB.Items[ comparersLB.SelectedIndex ] = p;
                 comparersLB.SelectedIndex = ind - 1;
             }
@@ -3089,7 +3089,7 @@ namespace Comparer
             {
                 edmode = true;
                 p = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex + 1 ];
-                comparersLB.Items[ comparersLB.SelectedIndex + 1 ] = (Comparer)comparersLB.Items[ comparersLB.SelectedIndex ];
+                comparersLB.Items[ comparersLB.SelectedIndex + 1 ] = comparersLB.Items[ comparersLB.SelectedIndex ];
                 comparersLB.Items[ comparersLB.SelectedIndex ] = p;
                 comparersLB.SelectedIndex = ind + 1;
             }
@@ -3220,8 +3220,8 @@ namespace Comparer
                 // text, while the other handlers check _path.
                 if ( pluginsLB.Items[ pluginsLB.SelectedIndex ].ToString().Equals("<TEMPORARY>") == false )
                 {
-                    Size sajz = new Size( sc.fieldsW, sc.fieldsH );
-                    FieldsForm pfrm = new FieldsForm( (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ], pluginsLB.SelectedIndex, sajz, sc );
+                    Size size = new Size( sc.fieldsW, sc.fieldsH );
+                    FieldsForm pfrm = new FieldsForm( (Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ], pluginsLB.SelectedIndex, size, sc );
                     // FieldsForm reports the chosen fields and its own window size back through
                     // UpdateFields.
                     pfrm.UpdateFields += new MyFieldsEventHandler( UpdateFields );
@@ -3233,13 +3233,13 @@ namespace Comparer
         /// <summary>
         /// Zapisanie wybranych pól wtyczki i rozmiaru okna pól
         /// </summary>
-        public void UpdateFields( object sender, string fstr, int indeks, Size sajz )
+        public void UpdateFields( object sender, string fstr, int index, Size size )
         {
             ((Plug)pluginsLB.Items[ pluginsLB.SelectedIndex ])._fields = fstr;
             // The size of the fields window is kept in sc, so the next FieldsForm opens at the
             // same size. It is written to the file only on OK.
-            sc.fieldsW = sajz.Width;
-            sc.fieldsH = sajz.Height;
+            sc.fieldsW = size.Width;
+            sc.fieldsH = size.Height;
         }
 
         /// <summary>
@@ -3926,7 +3926,7 @@ namespace Comparer
             {
                 // Only the label is updated. The font itself is saved on OK, and only when the
                 // header is on.
-                imagefontLabel.Text = imagefontFontD.Font.Name.ToString() + ", " +
+                imagefontLabel.Text = imagefontFontD.Font.Name + ", " +
                 imagefontFontD.Font.Style.ToString() + ", " + imagefontFontD.Font.Size.ToString();
             }
         }
