@@ -63,12 +63,12 @@ namespace Comparer
                 ref shinfo, (uint)Marshal.SizeOf(shinfo),
                 Iconizer.SHGFI_ICON);
 
-            Icon iconGreen; 
+            Icon icon; 
             try
             {
                 // A failed lookup leaves hIcon zero. Icon.FromHandle then throws
                 // ArgumentException, which is rethrown here with the file name.
-                iconGreen = Icon.FromHandle(shinfo.hIcon);
+                icon = Icon.FromHandle(shinfo.hIcon);
             }
             catch (ArgumentException e)
             {
@@ -77,8 +77,8 @@ namespace Comparer
             }            
             
             // The bitmap is a copy, so the shell's icon is destroyed.
-            Bitmap bitmap = iconGreen.ToBitmap();
-            iconGreen.Dispose();
+            Bitmap bitmap = icon.ToBitmap();
+            icon.Dispose();
             DestroyIcon(shinfo.hIcon);
             return bitmap;
         }

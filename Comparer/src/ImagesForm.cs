@@ -104,9 +104,7 @@ namespace Comparer
         /// <returns></returns>
         public static string CheckVariables(string filename, string vars)
         {
-            string result;
-
-            result = vars;
+            string result = vars;
             // Each test reads the template rather than the partly replaced result, so a token that
             // only appears inside a substituted value is never expanded.
             if (vars.Contains("%fs"))
@@ -148,9 +146,7 @@ namespace Comparer
         /// <returns></returns>
         public static string CheckVariables(string firstfile, string secondfile, string vars)
         {
-            string result;
-
-            result = vars;
+            string result = vars;
             if (vars.Contains("%f1s"))
             {
                 result = result.Replace("%f1s", ShortFile(firstfile));
@@ -194,35 +190,27 @@ namespace Comparer
 
         public static string ShortFile(string filename)
         {
-            string stmp;
-            stmp = filename;
             // With no separator, LastIndexOf gives -1, so the whole name is kept.
-            stmp = stmp.Substring(stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+            filename = filename.Substring(filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
             // Only the last extension is removed: "a.tar.gz" gives "a.tar", and "/d/picture.jpg"
             // gives "picture".
-            if (stmp.LastIndexOf('.') >= 0)
+            if (filename.LastIndexOf('.') >= 0)
             {
-                stmp = stmp.Substring(0, stmp.LastIndexOf('.'));
+                filename = filename.Substring(0, filename.LastIndexOf('.'));
             }
-            return stmp;
+            return filename;
         }
 
         public static string FullFile(string filename)
         {
-            string stmp;
-            stmp = filename;
-            stmp = stmp.Substring(stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
-            return stmp;
+            return filename.Substring(filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
         }
 
         public static string FullPath(string filename)
         {
-            string stmp;
-            stmp = filename;
             // Keeps the folder with its trailing separator: "/test/text.txt" gives "/test/".
             // With no separator, LastIndexOf gives -1 and the result is empty.
-            stmp = stmp.Substring(0, stmp.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
-            return stmp;
+            return filename.Substring(0, filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
         }
 
         /// <summary>
@@ -235,33 +223,28 @@ namespace Comparer
         {
             // Takes the text after the first "%df". Only the format of that first occurrence is
             // read, but every identical "%df(format)" token is then replaced.
-            string foc = vars.Substring(vars.IndexOf("%df") + 3, vars.Length - vars.IndexOf("%df") - 3);
-            string svar;
-            string varres;
+            string rest = vars.Substring(vars.IndexOf("%df") + 3, vars.Length - vars.IndexOf("%df") - 3);
+            string format;
+            string date;
 
-            svar = "";
-            varres = "";
-            if (!foc.Equals("") && foc[0].Equals('('))
+            if (!rest.Equals("") && rest[0].Equals('('))
             {
-                if (foc.Contains(")"))
+                if (rest.Contains(")"))
                 {
-                    svar = foc.Substring(1, foc.IndexOf(')') -1);
+                    format = rest.Substring(1, rest.IndexOf(')') -1);
                     try
                     {
-                        DateTime dr = DateTime.Now;
                         // The time is cut to midnight, so a format such as "HH:mm" always gives
                         // "00:00".
-                        dr = dr.Date;
-                        varres= dr.ToString(svar);
+                        date = DateTime.Now.Date.ToString(format);
                     }
                     catch (Exception)
                     {
                         // A format that ToString rejects shows this marker rather than an
                         // exception.
-                        varres = "<ERRDATE>";
+                        date = "<ERRDATE>";
                     }
-                    foc = vars.Replace("%df(" + svar + ")", varres);
-                    return foc;
+                    return vars.Replace("%df(" + format + ")", date);
                 }
                 return vars;
             }

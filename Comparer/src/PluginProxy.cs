@@ -129,9 +129,9 @@ namespace Comparer
             plugsnames = new List<string>();
             // plugpath holds plug-in file names separated by "?". The count of names is passed to
             // createDll, and the whole string is sent unchanged to SetPluginList.
-            string[] _pluginFilenames1 = plugpath.Split('?');//nazwy plików WDX
+            string[] pluginFilenames = plugpath.Split('?');//nazwy plików WDX
 
-            foreach (string pluginFilename in _pluginFilenames1)
+            foreach (string pluginFilename in pluginFilenames)
                 plugsnames.Add(pluginFilename);
 
             if (this.pDll != IntPtr.Zero)
@@ -199,10 +199,10 @@ namespace Comparer
                 this.dll_func_getFieldList = (T_GET_FIELD_LIST)Marshal.GetDelegateForFunctionPointer(NativeMethods.GetProcAddress(pDll, "getFieldList"), typeof(T_GET_FIELD_LIST));
                 if (this.dll_func_getFieldList != null)
                 {
-                    string lsitatxt = this.dll_func_getFieldList(plugnr + 1);
+                    string fieldstxt = this.dll_func_getFieldList(plugnr + 1);
                     string[] _fieldsAll;
                     string[] _fieldsTypes;
-                    _fieldsAll = lsitatxt.Split(';');
+                    _fieldsAll = fieldstxt.Split(';');
 
                     this.getFieldsTypes = (T_GET_FIELD_LIST_TYPE)Marshal.GetDelegateForFunctionPointer(NativeMethods.GetProcAddress(pDll, "getFieldListType"), typeof(T_GET_FIELD_LIST_TYPE));
                     string typestxt = "";
@@ -211,24 +211,24 @@ namespace Comparer
                         typestxt = this.getFieldsTypes(plugnr + 1);
 
                         _fieldsTypes = typestxt.Split(';');
-                        int ii;
+                        int fieldtype;
                         for (int i = 0; i < _fieldsAll.Length; i++)
                         {
                             // The type list must have at least as many entries as the name list,
                             // or the indexing throws. An empty entry counts as type -1.
                             if (_fieldsTypes[i] != "")
                             {
-                                ii = int.Parse(_fieldsTypes[i]);//sprawdzamy czy ma właściwy typ danych
+                                fieldtype = int.Parse(_fieldsTypes[i]);//sprawdzamy czy ma właściwy typ danych
                             }//if
                             else
                             {
-                                ii = -1;
+                                fieldtype = -1;
                             }//else
 
                             // Only type codes 1 to 8 are kept, so "no more fields" (0) and full
                             // text (9) are left out. The result therefore numbers fields
                             // differently from the plug-in's own list.
-                            if (ii > 0 && ii < 9)
+                            if (fieldtype > (int)Fields.ft_nomorefields && fieldtype < (int)Fields.ft_fulltext)
                                 _tempS += _fieldsAll[i] + ";";
                         }//for
 

@@ -41,7 +41,7 @@ namespace Comparer
                 for(int i=0;i<_wlxplugs.Count;i++)
                 {
                     WLXPlugin plugin=new WLXPlugin();
-                    plugin.Load(_wlxplugs[i].ToString());
+                    plugin.Load(_wlxplugs[i]);
                     thumb = plugin.GetPreview(_name, _wid, _hei);
                     plugin.Free();
                     // Plugins are tried in list order and each is loaded and freed per call. The
@@ -54,7 +54,7 @@ namespace Comparer
                 //If default thumbnail wasn't found, get an icon.
                 try
                 {
-                    ShellThumbnail thread = new ShellThumbnail();
+                    ShellThumbnail shell = new ShellThumbnail();
 
                     //the shell thumbnail is requested at the smaller dimension,
                     //limited to 200
@@ -68,7 +68,7 @@ namespace Comparer
                     if (somewidth > 200)
                         somewidth = 200; /* set maximum size*/
 
-                    thumb = thread.GetThumbnail(_name, somewidth, somewidth);
+                    thumb = shell.GetThumbnail(_name, somewidth, somewidth);
                     
                     if (thumb != null)
                     {

@@ -29,11 +29,11 @@ namespace Comparer
         /// The thumbnail is built on a background thread, but Join blocks the caller until it
         /// finishes, so the call is synchronous.
         /// </summary>
-        public void StartProcedure(string filename, int wid1, int thhei, List<string> lista)
+        public void StartProcedure(string filename, int wid1, int thumbheight, List<string> lista)
         {
             this.icon1 = false;
             this.icon2 = false;
-            ThumbGenerator tgen = new ThumbGenerator(filename, wid1, thhei, lista, 1);
+            ThumbGenerator tgen = new ThumbGenerator(filename, wid1, thumbheight, lista, 1);
             tgen.UpdateLabel += new MyUpdaterEventHandler(this.UpdateLabel);
             this._tstart = new ThreadStart(tgen.GiveThumb);
             this._t = new Thread(this._tstart);
@@ -46,17 +46,17 @@ namespace Comparer
         /// Both thumbnails are generated in parallel and the method returns only after both threads
         /// finish. Results arrive through UpdateLabel, keyed by the numbers 1 and 2.
         /// </summary>
-        public void StartProcedures(string filename1, string filename2, int wid1, int wid2, int thhei, List<string> lista, List<string> lista2)
+        public void StartProcedures(string filename1, string filename2, int wid1, int wid2, int thumbheight, List<string> lista, List<string> lista2)
         {
             this.icon1 = false;
             this.icon2 = false;
-            ThumbGenerator tgen = new ThumbGenerator(filename1, wid1, thhei, lista, 1);
+            ThumbGenerator tgen = new ThumbGenerator(filename1, wid1, thumbheight, lista, 1);
             tgen.UpdateLabel += new MyUpdaterEventHandler(this.UpdateLabel);
             this._t1start = new ThreadStart(tgen.GiveThumb);
             this._t1 = new Thread(this._t1start);
             this._t1.IsBackground = true;
             this._t1.Start();
-            ThumbGenerator tgen2 = new ThumbGenerator(filename2, wid2, thhei, lista2, 2);
+            ThumbGenerator tgen2 = new ThumbGenerator(filename2, wid2, thumbheight, lista2, 2);
             tgen2.UpdateLabel += new MyUpdaterEventHandler(this.UpdateLabel);
             this._t2start = new ThreadStart(tgen2.GiveThumb);
             this._t2 = new Thread(this._t2start);
