@@ -3261,7 +3261,7 @@ namespace Comparer
 
             if ( openFB.ShowDialog() == DialogResult.OK )
             {
-                npath = openFB.SelectedPath.ToString();
+                npath = openFB.SelectedPath;
                 // The lists are reloaded with the full folder path. Only the text box gets the
                 // display form.
                 ReloadLists( npath );
@@ -3566,7 +3566,7 @@ namespace Comparer
 
             // The menu depends on which "%" button was clicked, and that is told apart by the
             // control's Name. Each item's Tag is the number mi_Click switches on.
-            if ( ((Button)sender).Name.ToString().Equals("singlenameBtn") == true )
+            if ( ((Button)sender).Name.Equals("singlenameBtn") == true )
             {
                 cm = new ContextMenu();
 
@@ -3601,7 +3601,7 @@ namespace Comparer
             }
             else
             {
-                if ( ((Button)sender).Name.ToString().Equals("doublenameBtn") == true )
+                if ( ((Button)sender).Name.Equals("doublenameBtn") == true )
                 {
                     cm = new ContextMenu();
 
@@ -3654,7 +3654,7 @@ namespace Comparer
                 }
                 else //obrazki
                 {
-                    if ( ((Button)sender).Name.ToString().Equals("singleimageBtn") == true )
+                    if ( ((Button)sender).Name.Equals("singleimageBtn") == true )
                     {
                         cm = new ContextMenu();
 
