@@ -2280,8 +2280,8 @@ namespace Comparer
         private void Comparer_DragDrop(object sender, DragEventArgs e)
         {
             // Only the first dropped file is used to replace the selected comparer's executable.
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
-            FileInfo fi = new FileInfo( foo[0] );
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+            FileInfo fi = new FileInfo( files[0] );
             string ex, p, pth;
 
             try
@@ -2316,11 +2316,11 @@ namespace Comparer
         {
             // Only the first dropped file replaces the selected plugin's path. Any others are
             // ignored.
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
             try 
             {
-                FileInfo fi = new FileInfo( foo[0] );
+                FileInfo fi = new FileInfo( files[0] );
 
                 if ( fi.Extension.ToUpper().Equals( ".WDX" ) == true )
                 {
@@ -2549,20 +2549,18 @@ namespace Comparer
         /// </summary>
         private void pluginsLB_DragDrop(object sender, DragEventArgs e)
         {
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
-            string p;
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             FileInfo fi;
             string ext;
             // Each dropped file with a .wdx extension is added and selected in turn, so the last
             // one added ends up selected.
-            foreach ( string f in foo )
+            foreach ( string file in files )
             {
-                p = f;
-                fi = new FileInfo( p );
+                fi = new FileInfo( file );
                 if ( fi.Extension.ToUpper().Equals( ".WDX" ) == true )
                 {
-                    ext = GetWDXExtensions( p );
-                    pluginsLB.Items.Add( new Plug( p, ext, "*" ) );
+                    ext = GetWDXExtensions( file );
+                    pluginsLB.Items.Add( new Plug( file, ext, "*" ) );
                     pluginsLB.SelectedIndex = pluginsLB.Items.Count - 1;
                     // The plugin's own extension string goes into the box without the "*.*"
                     // fallback that addBtn applies.
@@ -2680,18 +2678,16 @@ namespace Comparer
         /// </summary>
         private void wlxpluginsLB_DragDrop(object sender, DragEventArgs e)
         {
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
-            string p;
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             FileInfo fi;
             string ext;
-            foreach ( string f in foo )
+            foreach ( string file in files )
             {
-                p = f;
-                fi = new FileInfo( p );
+                fi = new FileInfo( file );
                 if ( fi.Extension.ToUpper().Equals( ".WLX" ) == true )
                 {
-                    ext = GetWLXExtensions( p );
-                    wlxpluginsLB.Items.Add( new WLXPlug( p, ext ) );
+                    ext = GetWLXExtensions( file );
+                    wlxpluginsLB.Items.Add( new WLXPlug( file, ext ) );
                     wlxpluginsLB.SelectedIndex = wlxpluginsLB.Items.Count - 1;
                     wlxextensionsTB.Text = ext;
                 }
@@ -2753,11 +2749,11 @@ namespace Comparer
         /// </summary>
         private void wlxpluginTB_DragDrop(object sender, DragEventArgs e)
         {
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
             try 
             {
-                FileInfo fi = new FileInfo( foo[0] );
+                FileInfo fi = new FileInfo( files[0] );
 
                 if ( fi.Extension.ToUpper().Equals( ".WLX" ) == true )
                 {
@@ -3180,13 +3176,11 @@ namespace Comparer
         /// </summary>
         private void comparersLB_DragDrop(object sender, DragEventArgs e)
         {
-            string[] foo = (string[])e.Data.GetData(DataFormats.FileDrop);
-            string p;
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             FileInfo fi;
-            foreach ( string f in foo )
+            foreach ( string file in files )
             {
-                p = f;
-                fi = new FileInfo( p );
+                fi = new FileInfo( file );
                 // Each dropped .exe is added with no extensions and no parameters. The last one
                 // added ends up selected.
                 if ( fi.Extension.ToUpper().Equals( ".EXE" ) == true )
