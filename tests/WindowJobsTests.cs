@@ -278,6 +278,35 @@ namespace Comparer.Tests
             }
         }
 
+        [Fact]
+        public void SetFieldsListsThePluginsFieldsAfterTheSelectionMoved()
+        {
+            using (ProgramFolder bin = new ProgramFolder())
+            {
+                File.Copy(bin.PathOf("plugins/textinfo.wdx"), bin.PathOf("plugins/textinfo2.wdx"));
+                string ini = bin.Write("fields.ini", "[General]\nPlugsDir=" + bin.PathOf("plugins") + "/\n"
+                    + "[Plugins]\nPluginsCount=2\nPath0=%PLUG_PATH%textinfo.wdx\nExtensions0=*.TXT\nFields0=*\nPath1=%PLUG_PATH%textinfo2.wdx\nExtensions1=*.TXT\nFields1=*\n");
+                using (Form2 form = Show(Form2.StartMode.SINGLE, ini, bin.Write("a.txt", "a")))
+                {
+                    Options(form, dialog =>
+                    {
+                        ListBox plugins = Find<ListBox>(dialog, "pluginsLB");
+                        plugins.SelectedIndex = 1;
+                        plugins.SelectedIndex = 0;
+                        WithDialog(() => Click(dialog, "fieldsBtn"), fields =>
+                        {
+                            CheckedListBox list = Find<CheckedListBox>(fields, "fieldsCLB");
+                            Assert.Equal(new[] { "Lines", "Words", "First line" }, list.Items.Cast<object>().Select(f => f.ToString()));
+                            list.SetItemChecked(0, false);
+                            Click(fields, "okBtn");
+                        });
+                        Click(dialog, "okBtn");
+                    });
+                }
+                Assert.Equal(";1;2;", new IniFile(ini).GetString("Plugins", "Fields0", ""));
+            }
+        }
+
         /// <summary>
         /// Writes a file beside the program (inside a ProgramFolder) and gives its path.
         /// </summary>

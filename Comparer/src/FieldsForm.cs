@@ -123,7 +123,7 @@ namespace Comparer
             // native library stays loaded only while field names are read.
             _pluginproxy = new PluginProxy();
             _pluginproxy.Load();
-            _pluginproxy.InitializePlugins(_plug._path);
+            _pluginproxy.InitializePlugins(_sc.AppPathToExe(_sc.PlugPathToPlugins(_plug._path)));
             // Plug-in index 0 is used because only one plug-in path is passed in _plug._path here.
             string fields = _pluginproxy.GetFields(0);
             string[] _fields = fields.Split(';');//Nazwy pól WDX
